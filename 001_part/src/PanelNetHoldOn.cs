@@ -1,0 +1,8 @@
+using Framework;
+using Framework.UI;
+using UnityEngine;
+
+public class PanelNetHoldOn : UIPanel
+{
+ 
+}

@@ -1,0 +1,9 @@
+using Framework.UI;
+
+/// <summary>
+/// Has no code of its own; the layout comes from the prefab.
+/// </summary>
+public class PanelTaskTips : UIPanel
+{
+    
+}
