@@ -2,6 +2,7 @@ using Framework;
 using Framework.UI;
 using Google.Protobuf.Collections;
 using System;
+using ProtosGen;
 
 public class ModelMiner : ModelBase<ModelMiner>
 {

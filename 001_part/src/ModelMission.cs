@@ -1,5 +1,6 @@
 using Framework;
 using Google.Protobuf.Collections;
+using ProtosGen;
 
 /// <summary>
 /// Keeps missions and per-hero mission counts in sync with server messages; data must arrive

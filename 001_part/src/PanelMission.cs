@@ -2,6 +2,7 @@ using UnityEngine;
 using Framework;
 using Framework.UI;
 using UnityEngine.UI;
+using ProtosGen;
 
 public class PanelMission : UIPanel
 {

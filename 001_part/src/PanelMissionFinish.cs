@@ -2,6 +2,7 @@ using Framework;
 using Framework.UI;
 using UnityEngine;
 using UnityEngine.UI;
+using ProtosGen;
 
 public class PanelMissionFinish : UIPanel
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using ProtosGen;
 
 /// <summary>
 /// Two-way lookup between network message types and their numeric ids. Both tables must always
