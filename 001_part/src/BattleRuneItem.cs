@@ -30,7 +30,7 @@ public class BattleRuneItem : MonoBehaviour, IPointerClickHandler, IEventSystemH
 	private void Awake()
 	{
 		// Hides the return-to-normal animation once it has played, so it does not cover the icon.
-		turnToNormal.onFinished = (Action)Delegate.Combine(turnToNormal.onFinished, (Action)delegate
+		turnToNormal.onFinished += ((Action)delegate
 		{
 			turnToNormal.gameObject.SetActive(false);
 		});

@@ -35,7 +35,7 @@ public class BattleSkillItem : MonoBehaviour, IPointerClickHandler, IEventSystem
 
 	private void Awake()
 	{
-		turnToNormal.onFinished = (Action)Delegate.Combine(turnToNormal.onFinished, (Action)delegate
+		turnToNormal.onFinished += ((Action)delegate
 		{
 			turnToNormal.gameObject.SetActive(false);
 		});

@@ -1,4 +1,5 @@
 using Framework;
+using Framework.UI;
 
 public class ModelExchange : ModelBase<ModelExchange>
 {

@@ -29,12 +29,12 @@ public class PanelBattleResult : UIPanel
         string path = info.IsWin ? "UI/Textures/Result/battleV.png" : "UI/Textures/Result/battleF.png";
         back.texture = ResourceManager.inst.LoadAsset<Texture>(path);
         // Arena shows the score only on a win; raffle hides it; other types leave it as it was.
-        if (info.Type == BattleType.BTArena)
+        if (info.Type == (int)GameConst.BattleType.BTArena)
         {
             textScore.text = info.Score.ToString();
             textScore.gameObject.SetActive(info.IsWin);
         }
-        else if (info.Type == BattleType.BTRaffle)
+        else if (info.Type == (int)GameConst.BattleType.BTRaffle)
         {
             textScore.gameObject.SetActive(false);
         }

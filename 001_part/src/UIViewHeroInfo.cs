@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Framework;
+using Framework.UI;
 using UnityEngine;
 using UnityEngine.UI;
 

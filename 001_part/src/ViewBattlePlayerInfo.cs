@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
 using Framework.UI;
-using GameConst;
+using static GameConst;
 using UnityEngine;
 using UnityEngine.UI;
 
