@@ -12,7 +12,7 @@ using UnityEngine.StandIn;
 /// Does Unity's part: builds the objects of the boot scene, runs the engine's frames in real time
 /// and hands the commands typed on standard input to the engine's input delivery.
 /// </summary>
-public static class Program
+public static class Host
 {
     /// <summary>
     /// The boot scene, in the order Unity wakes it: QuickPay, Reporter and the managers first, so
