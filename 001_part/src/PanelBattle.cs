@@ -93,6 +93,11 @@ public class PanelBattle : UIPanel
 		AudioManager.inst.Play("BattleStart");
 		CreateBattle();
 
+		// Dungeon, ladder and test battles have no adventure loaded, and so no area music.
+		if (ModelAdventure.inst.adventureInfo == null)
+		{
+			return;
+		}
 		AdvanAreaConfigItem areaConfigItem = AdvanAreaConfig.GetItem(ModelAdventure.inst.adventureInfo.Id);
 		if (areaConfigItem == null)
 		{
