@@ -70,7 +70,8 @@ public static class Host
                 resumeAt = now + float.Parse(words[1], CultureInfo.InvariantCulture);
                 continue;
             }
-            Console.WriteLine("> " + command + (Execute(words) ? "" : "  (failed)"));
+            Console.WriteLine("> " + command);
+            if (!Execute(words)) Console.WriteLine("failed: " + command);
         }
         Engine.Reset();
     }

@@ -22,8 +22,8 @@ using Xunit;
 /// </summary>
 public abstract class GameTest : IDisposable
 {
-    protected static readonly string root = FindRoot(AppContext.BaseDirectory);
-    static readonly string scratch = Path.Combine(Path.GetTempPath(), "game-tests");
+    static readonly string root = FindRoot(AppContext.BaseDirectory);
+    static readonly string scratch = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
     static readonly string assets = Path.Combine(scratch, "Assets");
 
     protected readonly StandInServer server = new StandInServer();
@@ -31,8 +31,7 @@ public abstract class GameTest : IDisposable
 
     static GameTest()
     {
-        if (Directory.Exists(scratch))
-            Directory.Delete(scratch, true);
+        AppDomain.CurrentDomain.ProcessExit += (s, e) => Directory.Delete(scratch, true);
         var resources = Path.Combine(root, "Assets", "Resources");
         Directory.CreateDirectory(Path.Combine(assets, "Resources"));
         foreach (var entry in Directory.EnumerateFileSystemEntries(resources))
@@ -53,10 +52,18 @@ public abstract class GameTest : IDisposable
         ResetSingletons();
         File.Delete(Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"));
         server.log = line => { lock (_log) _log.Add(line); };
-        server.LoadWorld("/tmp/dev/world.json");
+        server.LoadWorld(Path.Combine(root, "stubs", "GameServer", "world.json"));
+        Engine.assetsPath = assets;
+    }
+
+    /// <summary>
+    /// Starts the server and boots the game as Host does, pointed at this server.
+    /// </summary>
+    protected void Boot()
+    {
         server.Start(0, 0);
         File.WriteAllText(Path.Combine(assets, "Resources", "server.json"), "{\"ServerAddr\": \"127.0.0.1:" + server.loginPort + "\"}");
-        Engine.assetsPath = assets;
+        Host.BootScene(false);
     }
 
     public void Dispose()
@@ -85,12 +92,11 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>
-    /// Boots as Host does, signs in, ticks the user agreement, clicks Begin and waits for the
-    /// main screen.
+    /// Boots, signs in, ticks the user agreement, clicks Begin and waits for the main screen.
     /// </summary>
     protected void Login()
     {
-        Host.BootScene(false);
+        Boot();
         Until(() => InputDriver.Find("PanelLogin/btnBegin") != null, "the login's game group");
         if (!Find("PanelLogin/toggleUserAgreement").GetComponent<Toggle>().isOn)
             Click("PanelLogin/toggleUserAgreement");
@@ -110,6 +116,16 @@ public abstract class GameTest : IDisposable
     {
         lock (_log)
             return "\n--- screen\n" + InputDriver.Describe() + "--- server\n" + string.Join("\n", _log.TakeLast(30));
+    }
+
+    protected static PlayerInfo player => ModelPlayer.inst.info;
+
+    /// <summary>
+    /// The player's coins with new diamonds and gold, the rest as they are.
+    /// </summary>
+    protected static S2CUpdatePlayerCoin Coins(int diamond, int gold)
+    {
+        return new S2CUpdatePlayerCoin { Diamond = diamond, Gold = gold, ResurgenceMedicine = player.ResurgenceMedicine, ArenaTickets = player.ArenaTickets, EmployeeCoin = player.EmployeeCoin };
     }
 
     protected GameObject Find(string path)
