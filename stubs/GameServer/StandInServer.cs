@@ -29,16 +29,23 @@ public class StandInServer
 
     /// <summary>
     /// A string value "$req.Field" in a world body becomes that property of the request, "$now"
-    /// the current Unix time in seconds.
+    /// the current Unix time in seconds, "$name" the world's def of that name.
     /// </summary>
-    private static readonly Regex _token = new Regex("\"\\$(?:req\\.(\\w+)|now)\"");
+    private static readonly Regex _token = new Regex("\"\\$(?:req\\.(\\w+)|(now)|(\\w+))\"");
 
     private readonly Dictionary<string, Func<IMessage, IEnumerable<IMessage>>> _replies = new Dictionary<string, Func<IMessage, IEnumerable<IMessage>>>();
+    private readonly Dictionary<string, string> _defs = new Dictionary<string, string>();
     private readonly List<Stream> _clients = new List<Stream>();
     private readonly List<IMessage> _received = new List<IMessage>();
     private readonly HashSet<IMessage> _taken = new HashSet<IMessage>(ReferenceEqualityComparer.Instance);
     private TcpListener _login;
     private TcpListener _game;
+
+    /// <summary>
+    /// The folder holding Assets/Resources/server.json, found from the program's folder upwards,
+    /// then from the current folder.
+    /// </summary>
+    public static readonly string root = FindRoot(AppContext.BaseDirectory) ?? FindRoot(Directory.GetCurrentDirectory());
 
     public Action<string> log = Console.WriteLine;
 
@@ -57,13 +64,18 @@ public class StandInServer
     }
 
     /// <summary>
-    /// World file: {"push": [message...], "replies": {"C2SType": [message...]}}, a message being
-    /// {"type": "S2CType", "body": {protobuf JSON}}. "push" is the answer to C2SLogin; a reply key
-    /// may name a request field's value too, as in "C2SDoOption Guid=3".
+    /// World file: {"defs": {"name": JSON}, "push": [message...], "replies": {"C2SType":
+    /// [message...]}}, a message being {"type": "S2CType", "body": {protobuf JSON}}. "push" is the
+    /// answer to C2SLogin; a reply key may also name request field values, as in
+    /// "C2SDoOption Guid=3 OptionIndex=0".
     /// </summary>
-    public void LoadWorld(string path)
+    public void LoadWorld(string path = null)
     {
-        using JsonDocument doc = JsonDocument.Parse(File.ReadAllText(path));
+        using JsonDocument doc = JsonDocument.Parse(File.ReadAllText(path ?? Path.Combine(root, "stubs", "GameServer", "world.json")));
+        foreach (JsonProperty def in doc.RootElement.GetProperty("defs").EnumerateObject())
+        {
+            _defs[def.Name] = def.Value.GetRawText();
+        }
         foreach (JsonProperty reply in doc.RootElement.GetProperty("replies").EnumerateObject())
         {
             SetReplies(reply.Name, reply.Value);
@@ -80,13 +92,17 @@ public class StandInServer
         }
     }
 
-    private static string Substitute(string json, IMessage req)
+    private string Substitute(string json, IMessage req)
     {
         return _token.Replace(json, m =>
         {
-            if (!m.Groups[1].Success)
+            if (m.Groups[2].Success)
             {
                 return DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString();
+            }
+            if (m.Groups[3].Success)
+            {
+                return Substitute(_defs[m.Groups[3].Value], req);
             }
             object value = req.GetType().GetProperty(m.Groups[1].Value).GetValue(req);
             return value is IMessage msg ? JsonFormatter.Default.Format(msg) : JsonSerializer.Serialize(value);
@@ -94,7 +110,8 @@ public class StandInServer
     }
 
     /// <summary>
-    /// Sets what the server sends back when a message of type T arrives, replacing the world's.
+    /// Sets what the server sends back when a message of type T arrives, replacing the world's. A
+    /// reply that throws an IOException drops the connection.
     /// </summary>
     public void Reply<T>(Func<T, IEnumerable<IMessage>> reply) where T : IMessage
     {
@@ -109,25 +126,27 @@ public class StandInServer
     }
 
     /// <summary>
-    /// A key "Type" answers every request of that type; a key "Type Field=Value" answers only the
-    /// requests whose property Field has that value, and comes first.
+    /// A key "Type" answers every request of that type; a key "Type Field=Value ..." answers only
+    /// the requests whose properties have those values. The key with the most fields matching wins.
     /// </summary>
     private Func<IMessage, IEnumerable<IMessage>> FindReply(IMessage msg)
     {
-        string name = msg.GetType().Name;
+        Func<IMessage, IEnumerable<IMessage>> reply = null;
+        int best = -1;
         lock (_replies)
         {
             foreach (var pair in _replies)
             {
-                string[] key = pair.Key.Split(' ', '=');
-                if (key.Length == 3 && key[0] == name && string.Equals(Convert.ToString(msg.GetType().GetProperty(key[1]).GetValue(msg), CultureInfo.InvariantCulture), key[2], StringComparison.OrdinalIgnoreCase))
+                string[] key = pair.Key.Split(' ');
+                if (key[0] == msg.GetType().Name && key.Length > best && key.Skip(1).Select(c => c.Split('=')).All(c => string.Equals(
+                    Convert.ToString(msg.GetType().GetProperty(c[0]).GetValue(msg), CultureInfo.InvariantCulture), c[1], StringComparison.OrdinalIgnoreCase)))
                 {
-                    return pair.Value;
+                    reply = pair.Value;
+                    best = key.Length;
                 }
             }
-            _replies.TryGetValue(name, out var reply);
-            return reply;
         }
+        return reply;
     }
 
     /// <summary>
@@ -150,6 +169,14 @@ public class StandInServer
     {
         _login?.Stop();
         _game?.Stop();
+        DropClients();
+    }
+
+    /// <summary>
+    /// Closes the game connections as a network drop would; the listeners stay open.
+    /// </summary>
+    public void DropClients()
+    {
         lock (_clients)
         {
             foreach (Stream client in _clients)
@@ -186,6 +213,7 @@ public class StandInServer
             }
             catch (SocketException) { }
             catch (ObjectDisposedException) { }
+            catch (InvalidOperationException) { }
         }) { IsBackground = true }.Start();
     }
 
@@ -343,5 +371,17 @@ public class StandInServer
                 }
             }
         }
+    }
+
+    private static string FindRoot(string dir)
+    {
+        for (; dir != null; dir = Path.GetDirectoryName(dir))
+        {
+            if (File.Exists(Path.Combine(dir, "Assets", "Resources", "server.json")))
+            {
+                return dir;
+            }
+        }
+        return null;
     }
 }
