@@ -72,7 +72,7 @@ public class ServiceJobTests : GameTest
         var saved = new HeroGroundInfo { Infos = { full.Infos, full.SelectHero }, ExpandTimes = 1 };
         server.Reply<C2SSaveGroundHero>(_ => new IMessage[] { new S2CUpdateHeroGroundInfo { Info = saved } });
         server.Reply<C2SDeleteHeroGround>(req => new IMessage[] { new S2CUpdateHeroGroundInfo { Info = new HeroGroundInfo { Infos = { saved.Infos.Where((h, i) => i != req.Index) }, ExpandTimes = 1 } } });
-        Assert.Equal(("44", "3"), (Text("PanelHeroGroundSave/textHp"), Text("PanelHeroGroundSave/textDeal")));
+        Assert.Equal(("44", HerogrowConfig.GetItem(101).choupai[1].ToString()), (Text("PanelHeroGroundSave/textHp"), Text("PanelHeroGroundSave/textDeal")));
         Click("PanelHeroGroundSave/btnSave");
         Click("PanelHeroGroundExpand/btnExpand");
         Received<C2SExpandHeroGround>();
@@ -124,14 +124,15 @@ public class ServiceJobTests : GameTest
         Engine.Frame(0.02f);
         Assert.Equal(cfg.price + "￥", Text("PanelMonthCard/card1/price/textPrice"));
         Click("PanelMonthCard/card1/btnOpen");
-        UntilLogged("支付失败1");
+        UntilLogged("支付失败" + cfg.id);
         Assert.Equal(sent, server.received.Count);
         Assert.NotNull(Find("PanelMonthCard/card1/btnOpen"));
         Assert.Equal(diamond.ToString(), Text("PanelMain/textDiamond"));
 
-        // A card paid for elsewhere, nothing claimed yet.
-        server.Reply<C2SReceiveMonthCard>(req => new IMessage[] { new S2CUpdateMonthCard { MonthCard = new MonthCard { Id = req.Id, Time = now + 30 * 86400, ReceivedTime = now } }, Coins(diamond + cfg.dailyget, player.Gold) });
-        server.Send(new S2CUpdateMonthCard { MonthCard = new MonthCard { Id = 1, Time = now + 30 * 86400 } });
+        // A card paid for elsewhere, with 30 days and an hour left and nothing claimed yet.
+        long end = now + 30 * 86400 + 3600;
+        server.Reply<C2SReceiveMonthCard>(req => new IMessage[] { new S2CUpdateMonthCard { MonthCard = new MonthCard { Id = req.Id, Time = end, ReceivedTime = now } }, Coins(diamond + cfg.dailyget, player.Gold) });
+        server.Send(new S2CUpdateMonthCard { MonthCard = new MonthCard { Id = 1, Time = end } });
         Until(() => InputDriver.Find("PanelMonthCard/card1/btnOpen") == null, "the card bought");
         Assert.Equal("30天", Text("PanelMonthCard/card1/time/textTime"));
         Click("PanelMonthCard/card1/btnReceive");
@@ -147,20 +148,21 @@ public class ServiceJobTests : GameTest
     {
         LoginWith(false, new S2CUpdateFirstCharge { FirstCharge = { 1 } });
         int diamond = player.Diamond, sent = server.received.Count;
+        var cfg = ChargeConfig.GetItem(2);
         Click("PanelMain/btnCharge");
-        Assert.Equal(("+300", "¥30"), (Text("PanelCharge/list/item#1/Text_Diamond"), Text("PanelCharge/list/item#1/Button_Buy/Text_Cost")));
+        Assert.Equal(("+" + cfg.xuezuan, "¥" + cfg.price), (Text("PanelCharge/list/item#1/Text_Diamond"), Text("PanelCharge/list/item#1/Button_Buy/Text_Cost")));
         Assert.Null(InputDriver.Find("PanelCharge/list/item/Img_Double"));
         Assert.NotNull(Find("PanelCharge/list/item#1/Img_Double"));
         Click("PanelCharge/list/item#1/Button_Buy");
-        UntilLogged("支付失败2");
+        UntilLogged("支付失败" + cfg.id);
         Assert.Equal(sent, server.received.Count);
         Assert.Equal(diamond.ToString(), Text("PanelMain/textDiamond"));
 
-        // The server's word on a payment made elsewhere.
-        server.Send(new S2CChargeSuccess { Diamond = 600 });
+        // The server's word on a first payment made elsewhere, paid double.
+        server.Send(new S2CChargeSuccess { Diamond = 2 * cfg.xuezuan });
         server.Send(new S2CUpdateFirstCharge { FirstCharge = { 1, 2 } });
         Until(() => InputDriver.Find("PanelCharge/list/item#1/Img_Double") == null, "the first charge used");
-        Assert.Equal((diamond + 600).ToString(), Text("PanelMain/textDiamond"));
+        Assert.Equal((diamond + 2 * cfg.xuezuan).ToString(), Text("PanelMain/textDiamond"));
         Assert.NotNull(Find("PanelCharge/list/item#2/Img_Double"));
     }
 
@@ -201,7 +203,7 @@ public class ServiceJobTests : GameTest
         long now = ModelSystem.inst.serverTime;
         int gold = player.Gold, cost = MinerConfig.GetItem(102).cost;
         server.Reply<C2SSetMinerSlot>(req => new IMessage[] { Coins(player.Diamond, gold - cost), new S2CUpdateMinerData { Data = new MinerData { SlotCount = 1, Slots = { new MinerSlotData { Id = req.Id, BeginTime = now } } } } });
-        server.Reply<C2SReceiveMiner>(req => new IMessage[] { new S2CUpdateMinerData { Data = new MinerData { SlotCount = 1 } }, new S2CReceiveMiner { BoxId = MinerConfig.GetItem(102).packid } });
+        server.Reply<C2SReceiveMiner>(_ => new IMessage[] { new S2CUpdateMinerData { Data = new MinerData { SlotCount = 1 } }, new S2CReceiveMiner { BoxId = MinerConfig.GetItem(102).packid } });
         Click("PanelVillage1/btnMiner");
         Assert.Null(InputDriver.Find("PanelMiner/minerList/item/show"));
         Click("PanelMiner/btnSet102");
@@ -226,7 +228,7 @@ public class ServiceJobTests : GameTest
         var bosses = new[] { new TaskAdventure { MonsterId = 214, HeroId = 101, Reward = new TaskReward { ItemId = 501, Count = 2, Diamond = 20 } }, new TaskAdventure { MonsterId = 205, HeroId = 101, Reward = new TaskReward { ItemId = 503, Count = 2, Diamond = 30 } } };
         server.Reply<C2SAcceptTask>(_ => new IMessage[] { new S2CUpdateTaskAdventure { TaskAdventures = { bosses } } });
         server.Reply<C2SGiveUpTask>(_ => new IMessage[] { new S2CUpdateTaskAdventure(), new S2CGiveUpTask { GiveUpTime = now } });
-        server.Reply<C2SBeginTask>(req => new IMessage[] { new S2CEnterAdventure { Info = new AdventureInfo { Id = 102, IsTask = true, CurFloor = 1, HeroInfo = new HeroInfo { HeroId = 101, Hp = 60, HpMax = 60, Mp = 3, MpMax = 3, Level = 1 } } } });
+        server.Reply<C2SBeginTask>(_ => new IMessage[] { new S2CEnterAdventure { Info = new AdventureInfo { Id = 102, IsTask = true, CurFloor = 1, HeroInfo = new HeroInfo { HeroId = 101, Hp = 60, HpMax = 60, Mp = 3, MpMax = 3, Level = 1 } } } });
         Click("PanelMain/btnTask");
         // Beasts wait for three Bandits tasks done; one is.
         Assert.Equal(WantedMissionConfig.GetItem(1).ytpe, Text("PanelTask/taskList/item/textSelectName"));
@@ -257,12 +259,12 @@ public class ServiceJobTests : GameTest
     public void J26_MissionProgressAndFinish()
     {
         LoginWith(false, new S2CMissionData { Data = new MissionData { Missions = { new Mission { Id = 1, TargetValue = 5, CurValue = 2, Gold = 100 }, new Mission { Id = 2, TargetValue = 3, CurValue = 2, Gold = 200 } }, HeroMissions = { new HeroMission { HeroId = 101, Count = 2 } } } });
-        var done = new Mission { Id = 2, TargetValue = 3, CurValue = 3, Gold = 200 };
         server.Send(new S2CUpdateMission { Mission = new Mission { Id = 1, TargetValue = 5, CurValue = 3, Gold = 100 } });
         server.Send(new S2CUpdateHeroMission { HeroMission = new HeroMission { HeroId = 101, Count = 3 } });
-        server.Send(new S2CMissionFinish { Mission = done, HeroId = 101 });
+        server.Send(new S2CMissionFinish { Mission = new Mission { Id = 2, TargetValue = 3, CurValue = 3, Gold = 200 }, HeroId = 101 });
         Until(() => InputDriver.Find("PanelMissionFinish") != null, "the finished mission");
-        Assert.Equal(("Boss Hunter", "Defeat 3 bosses.", "200"), (Text("PanelMissionFinish/textMissionName"), Text("PanelMissionFinish/textDesc"), Text("PanelMissionFinish/textGold")));
+        var cfg = MissionConfig.GetItem(2);
+        Assert.Equal((cfg.name, string.Format(cfg.desc, 3), "200"), (Text("PanelMissionFinish/textMissionName"), Text("PanelMissionFinish/textDesc"), Text("PanelMissionFinish/textGold")));
         Assert.Contains(HeroConfig.GetItem(101).name, Text("PanelMissionFinish/textHeroName"));
         Assert.Equal((3, 3), (ModelMission.inst.data.Missions[0].CurValue, ModelMission.inst.GetHeroMissionCount(101)));
         server.Send(new S2CUpdateMissions { Missions = { new Mission { Id = 3, TargetValue = 5, Gold = 100 } } });
@@ -285,7 +287,7 @@ public class ServiceJobTests : GameTest
         Click("PanelCollection/tagList/tagLockedCard");
         const string card = "PanelCollection/viewLockedCard/cardList/item#1";
         Assert.NotNull(Find(card + "/locked"));
-        Assert.Equal("2/3", Text(card + "/textLock"));
+        Assert.Equal("2/" + cfg.heroWin, Text(card + "/textLock"));
         Click(card + "/item");
         Assert.Equal(cfg.unlockneed.ToString(), Text("PanelCardInfo/Root/lock/btnUnlock/textUnlockCost"));
         Click("PanelCardInfo/Root/lock/btnUnlock");
@@ -458,11 +460,12 @@ public class ServiceJobTests : GameTest
     public void J35_ChangeName()
     {
         Login();
+        string name = player.Name;
         server.Reply<C2SChangeName>(req => new IMessage[] { req.Name == "Aster" ? new S2CChangeName { ErrorCode = 1 } : new S2CChangeName { Name = req.Name } });
         ModelPlayer.inst.C2SChangeName("Aster");
         Assert.Equal("Aster", Received<C2SChangeName>().Name);
         Until(() => TopMessages().Contains("名字重复"), "the name refused");
-        Assert.Equal("player1", Text("PanelMain/textName"));
+        Assert.Equal(name, Text("PanelMain/textName"));
         ModelPlayer.inst.C2SChangeName("Bram");
         Assert.Equal("Bram", Received<C2SChangeName>().Name);
         Until(() => Text("PanelMain/textName") == "Bram", "the new name");

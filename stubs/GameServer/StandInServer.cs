@@ -294,9 +294,13 @@ public class StandInServer
         }
         try
         {
-            foreach (IMessage answer in FindReply(msg)?.Invoke(msg) ?? Enumerable.Empty<IMessage>())
+            // A push from a test waits until the whole answer is out, as it would follow it on one connection.
+            lock (client)
             {
-                Send(client, answer);
+                foreach (IMessage answer in FindReply(msg)?.Invoke(msg) ?? Enumerable.Empty<IMessage>())
+                {
+                    Send(client, answer);
+                }
             }
         }
         catch (Exception e) when (!(e is IOException))
