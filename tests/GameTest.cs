@@ -22,7 +22,6 @@ using Xunit;
 /// </summary>
 public abstract class GameTest : IDisposable
 {
-    static readonly string root = FindRoot(AppContext.BaseDirectory);
     static readonly string scratch = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
     static readonly string assets = Path.Combine(scratch, "Assets");
 
@@ -32,7 +31,7 @@ public abstract class GameTest : IDisposable
     static GameTest()
     {
         AppDomain.CurrentDomain.ProcessExit += (s, e) => Directory.Delete(scratch, true);
-        var resources = Path.Combine(root, "Assets", "Resources");
+        var resources = Path.Combine(StandInServer.root, "Assets", "Resources");
         Directory.CreateDirectory(Path.Combine(assets, "Resources"));
         foreach (var entry in Directory.EnumerateFileSystemEntries(resources))
         {
@@ -52,31 +51,24 @@ public abstract class GameTest : IDisposable
         ResetSingletons();
         File.Delete(Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"));
         server.log = line => { lock (_log) _log.Add(line); };
-        server.LoadWorld(Path.Combine(root, "stubs", "GameServer", "world.json"));
+        server.LoadWorld();
         Engine.assetsPath = assets;
     }
 
     /// <summary>
     /// Starts the server and boots the game as Host does, pointed at this server.
     /// </summary>
-    protected void Boot()
+    protected void Boot(bool enableGM = false)
     {
         server.Start(0, 0);
         File.WriteAllText(Path.Combine(assets, "Resources", "server.json"), "{\"ServerAddr\": \"127.0.0.1:" + server.loginPort + "\"}");
-        Host.BootScene(false);
+        Host.BootScene(enableGM);
     }
 
     public void Dispose()
     {
         Engine.Reset();
         server.Stop();
-    }
-
-    static string FindRoot(string dir)
-    {
-        while (!File.Exists(Path.Combine(dir, "Game.slnx")))
-            dir = Path.GetDirectoryName(dir);
-        return dir;
     }
 
     /// <summary>
@@ -92,12 +84,20 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>
-    /// Boots, signs in, ticks the user agreement, clicks Begin and waits for the main screen.
+    /// Boots, waits for the sign-in to reach the game server, then begins.
     /// </summary>
     protected void Login()
     {
         Boot();
         Until(() => InputDriver.Find("PanelLogin/btnBegin") != null, "the login's game group");
+        Begin();
+    }
+
+    /// <summary>
+    /// Ticks the user agreement, clicks Begin and waits for the main screen.
+    /// </summary>
+    protected void Begin()
+    {
         if (!Find("PanelLogin/toggleUserAgreement").GetComponent<Toggle>().isOn)
             Click("PanelLogin/toggleUserAgreement");
         Click("PanelLogin/btnBegin");

@@ -19,17 +19,12 @@ public class ServiceJobTests : GameTest
     /// </summary>
     void LoginWith(bool enableGM, params IMessage[] state)
     {
-        server.Start(0, 0);
-        File.WriteAllText(Path.Combine(Engine.assetsPath, "Resources", "server.json"), "{\"ServerAddr\": \"127.0.0.1:" + server.loginPort + "\"}");
-        Host.BootScene(enableGM);
+        Boot(enableGM);
         Until(() => InputDriver.Find("PanelLogin/btnBegin") != null && ModelGuide.inst.data != null, "the login's answer");
         foreach (var msg in state.Append(new S2CGuideData { Data = new GuideData { CurGuideId = 99999 } }))
             server.Send(msg);
         Until(() => ModelGuide.inst.data.CurGuideId == 99999, "the pushed state");
-        if (!Find("PanelLogin/toggleUserAgreement").GetComponent<Toggle>().isOn)
-            Click("PanelLogin/toggleUserAgreement");
-        Click("PanelLogin/btnBegin");
-        Until(() => InputDriver.Find("PanelMain") != null && InputDriver.Find("PanelLoading") == null, "the main screen");
+        Begin();
     }
 
     /// <summary>

@@ -1,6 +1,6 @@
 // Stand-in for the game's servers run on their own: the login endpoint on the port
 // Assets/Resources/server.json names, the game endpoint on 127.0.0.1:18081, answering from a world
-// file, the first argument or stubs/GameServer/world.json.
+// file (the first argument, stubs/GameServer/world.json by default).
 //   dotnet run --project stubs/GameServer [world.json]
 using System;
 using System.IO;

@@ -169,14 +169,6 @@ public class StandInServer
     {
         _login?.Stop();
         _game?.Stop();
-        DropClients();
-    }
-
-    /// <summary>
-    /// Closes the game connections as a network drop would; the listeners stay open.
-    /// </summary>
-    public void DropClients()
-    {
         lock (_clients)
         {
             foreach (Stream client in _clients)

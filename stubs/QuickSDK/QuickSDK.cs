@@ -57,7 +57,7 @@ namespace quicksdk
 
         public void pay(OrderInfo orderInfo, GameRoleInfo roleInfo)
         {
-            var result = new PayResult { orderId = Guid.NewGuid().ToString("N"), cpOrderId = orderInfo.cpOrderID, extraParam = orderInfo.extrasParams };
+            var result = new PayResult { extraParam = orderInfo.extrasParams };
             bool paid = _approveNextPay;
             _approveNextPay = false;
             if (paid)

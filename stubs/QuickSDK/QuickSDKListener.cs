@@ -33,8 +33,6 @@ namespace quicksdk
 
     public class PayResult
     {
-        public string orderId;
-        public string cpOrderId;
         public string extraParam;
     }
 
@@ -43,11 +41,9 @@ namespace quicksdk
         public string goodsID;
         public string goodsName;
         public string goodsDesc;
-        public string quantifier;
         public string cpOrderID;
         public string callbackUrl;
         public string extrasParams;
-        public double price;
         public double amount;
         public int count;
     }

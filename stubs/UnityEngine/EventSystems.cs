@@ -25,7 +25,6 @@ namespace UnityEngine.Events
         internal void AddPersistent(Object target, MethodInfo method, object[] args) =>
             persistent.Add(new PersistentCall { target = target, method = method, args = args });
 
-        public int GetPersistentEventCount() => persistent.Count;
         public abstract void RemoveAllListeners();
 
         // Persistent calls first, then runtime listeners, as Unity does.

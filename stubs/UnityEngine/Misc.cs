@@ -301,17 +301,10 @@ namespace UnityEngine
     {
         public static Camera main => Engine.roots.ToArray().Select(r => r.GetComponentInChildren<Camera>()).FirstOrDefault(c => c != null && c.enabled);
         public Vector3 WorldToScreenPoint(Vector3 position) => position;
-        public Vector3 ScreenToWorldPoint(Vector3 position) => position;
     }
-
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
 
     public sealed class Canvas : Behaviour
     {
-        public RenderMode renderMode { get; set; }
-        public Camera worldCamera { get; set; }
-        public int sortingOrder { get; set; }
-        public bool overrideSorting { get; set; }
     }
 
     public sealed class CanvasGroup : Behaviour

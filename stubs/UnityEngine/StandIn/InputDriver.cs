@@ -66,28 +66,19 @@ namespace UnityEngine.StandIn
         /// <summary>The centre of the object's rect in screen pixels.</summary>
         public static Vector2 ScreenPoint(GameObject go) => ((RectTransform)go.transform).screenRect.center;
 
-        /// <summary>The topmost active graphic with raycastTarget under a screen point (later canvases and later siblings draw on top).</summary>
+        /// <summary>The topmost active graphic with raycastTarget under a screen point (later objects draw on top).</summary>
         public static GameObject HitTest(Vector2 point)
         {
             GameObject hit = null;
-            var best = (order: int.MinValue, index: -1);
-            var index = 0;
-            void Visit(GameObject go, int order)
+            void Visit(GameObject go)
             {
-                var canvas = go.GetComponent<Canvas>();
-                if (canvas != null && (canvas.overrideSorting || go.transform.rootCanvas)) order = canvas.sortingOrder;
                 var group = go.GetComponent<CanvasGroup>();
                 if (group != null && !group.blocksRaycasts) return;
                 var g = go.GetComponent<Graphic>();
-                index++;
-                if (g != null && g.enabled && g.raycastTarget && ((RectTransform)go.transform).screenRect.Contains(point) && (order, index).CompareTo(best) > 0)
-                {
-                    best = (order, index);
-                    hit = go;
-                }
-                foreach (var c in go.transform.children.ToArray()) if (c.gameObject.activeSelf) Visit(c.gameObject, order);
+                if (g != null && g.enabled && g.raycastTarget && ((RectTransform)go.transform).screenRect.Contains(point)) hit = go;
+                foreach (var c in go.transform.children.ToArray()) if (c.gameObject.activeSelf) Visit(c.gameObject);
             }
-            foreach (var r in Engine.roots.ToArray()) if (r.activeSelf) Visit(r, 0);
+            foreach (var r in Engine.roots.ToArray()) if (r.activeSelf) Visit(r);
             return hit;
         }
 
