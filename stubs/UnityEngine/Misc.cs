@@ -168,7 +168,6 @@ namespace UnityEngine
                 var b = System.IO.File.ReadAllBytes(file);
                 asset = new AudioClip { length = file.EndsWith(".wav") && b.Length > 44 ? (b.Length - 44) / (float)BitConverter.ToInt32(b, 28) : 1 };
             }
-            else if (t == typeof(Material) && File("mat") != null) asset = new Material();
             if (asset == null) return null;
             asset.name = Path.GetFileName(path);
             cache[key] = asset;
