@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Framework.UI;
 using Google.Protobuf;
 using ProtosGen;
 using UnityEngine;
@@ -387,7 +388,7 @@ public class ServiceJobTests : GameTest
     [Fact]
     public void J32_LadderChallenge()
     {
-        var ladder = new LadderData { Rank = 20, Coin = 300, Players = { new LadderPlayer { IsRobot = true, RobotId = 1, Rank = 15 } } };
+        var ladder = new LadderData { Rank = 20, Coin = 300, Players = { new LadderPlayer { IsRobot = true, RobotId = 1, Rank = 15 } }, MonthReward = new LadderMonthReward { Rank = 5, Id = 2 } };
         LoginWith(false, new S2CLadderData { Data = ladder }, new S2CUpdateHeroGroundInfo { Info = new HeroGroundInfo { Infos = { Ground(55), Ground(62) } } });
         server.Reply<C2SRequestLadderRank>(_ => new IMessage[] { new S2CRequestLadderRank { Rank = 18 } });
         server.Reply<C2SLadderRefreshEnemy>(_ => new IMessage[] { new S2CLadderData { Data = new LadderData(ladder) { Rank = 18, Players = { new LadderPlayer { Name = "Rival", Rank = 10, HeroInfo = new HeroInfo { HeroId = 103, Hp = 70, Mp = 5, Level = 2 } } } } } });
@@ -397,6 +398,10 @@ public class ServiceJobTests : GameTest
         Received<C2SRequestLadderRank>();
         Until(() => Text("PanelLadder/textRank") == "18", "the ladder rank");
         Assert.Equal(("300", PvprobotConfig.GetItem(1).name), (Text("PanelLadder/textCoin"), Text("PanelLadder/enemyList/item/textName")));
+        Assert.NotEqual("", Text("PanelLadder/textTime"));
+        Click("PanelLadder/btnMonthReward");
+        Assert.Equal(new[] { "200", "100", "50" }, Enumerable.Range(0, 3).Select(i => Text("PanelLadderRewardReceive/list/item#" + i + "/Text")));
+        PanelManager.inst.ClosePanel<PanelLadderRewardReceive>();
         Click("PanelLadder/btnSelectHero");
         Click("PanelHeroGround/uiList/item#1/btnConfirm");
         Assert.Equal("62", Text("PanelLadder/textHp"));

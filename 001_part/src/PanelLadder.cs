@@ -120,6 +120,7 @@ public class PanelLadder : UIPanel
         // Called without a hero, so the stats are hidden and the select placeholder shows until a
         // hero is picked.
         RefreshHero();        
+        RefreshTime();
         // lastRank of -1 means no pending change; a lower number is a better rank, so lastRank
         // above the current rank is a rise.
         if(ModelLadder.inst.lastRank != -1) {

@@ -69,7 +69,7 @@ public class PanelLadderRewardReceive : UIPanel
         {
             Image img = go.GetComponentInChildren<Image>();
             Text text = go.GetComponentInChildren<Text>();
-            text.text = cfg.reward[0].ToString();
+            text.text = cfg.reward[index].ToString();
             if (index == 0)
             {
                 img.sprite = SingletonTemplate<ResourceManager>.inst.LoadAsset<Sprite>("UI/Sprites/Tianti/tiantiHZ.png");
