@@ -195,25 +195,36 @@ public class ServiceJobTests : GameTest
     [Fact]
     public void J24_SetMinerAndCollect()
     {
-        LoginWith(false, new S2CUpdateMinerData { Data = new MinerData { SlotCount = 1 } });
+        LoginWith(false, new S2CUpdateMinerData { Data = new MinerData { SlotCount = 2 } });
         long now = ModelSystem.inst.serverTime;
-        int gold = player.Gold, cost = MinerConfig.GetItem(102).cost;
-        server.Reply<C2SSetMinerSlot>(req => new IMessage[] { Coins(player.Diamond, gold - cost), new S2CUpdateMinerData { Data = new MinerData { SlotCount = 1, Slots = { new MinerSlotData { Id = req.Id, BeginTime = now } } } } });
-        server.Reply<C2SReceiveMiner>(_ => new IMessage[] { new S2CUpdateMinerData { Data = new MinerData { SlotCount = 1 } }, new S2CReceiveMiner { BoxId = MinerConfig.GetItem(102).packid } });
+        int gold = player.Gold;
+        var slots = new MinerData { SlotCount = 2 };
+        server.Reply<C2SSetMinerSlot>(req =>
+        {
+            gold -= MinerConfig.GetItem(req.Id).cost;
+            slots.Slots.Add(new MinerSlotData { Id = req.Id, BeginTime = now });
+            return new IMessage[] { Coins(player.Diamond, gold), new S2CUpdateMinerData { Data = new MinerData(slots) } };
+        });
+        server.Reply<C2SReceiveMiner>(req => new IMessage[] { new S2CUpdateMinerData { Data = new MinerData { SlotCount = 2, Slots = { slots.Slots.Where((s, i) => i != req.Index) } } }, new S2CReceiveMiner { BoxId = MinerConfig.GetItem(slots.Slots[req.Index].Id).packid } });
         Click("PanelVillage1/btnMiner");
         Assert.Null(InputDriver.Find("PanelMiner/minerList/item/show"));
+        Assert.NotNull(InputDriver.Find("PanelMiner/minerList/item#1"));
+        Click("PanelMiner/btnSet101");
+        Assert.Equal(101, Received<C2SSetMinerSlot>().Id);
+        Until(() => InputDriver.Find("PanelMiner/minerList/item/show") != null, "the first miner at work");
         Click("PanelMiner/btnSet102");
         Assert.Equal(102, Received<C2SSetMinerSlot>().Id);
-        Until(() => InputDriver.Find("PanelMiner/minerList/item/show") != null, "the miner at work");
-        Assert.Equal((gold - cost).ToString(), Text("PanelMain/textGold"));
+        Until(() => InputDriver.Find("PanelMiner/minerList/item#1/show") != null, "the second miner at work");
+        Assert.Equal(gold.ToString(), Text("PanelMain/textGold"));
         Click("PanelMiner/btnSet101");
         Assert.Contains("位置不足", TopMessages());
 
-        Click("PanelMiner/minerList/item");
-        Assert.Equal(0, Received<C2SReceiveMiner>().Index);
+        Click("PanelMiner/minerList/item#1");
+        Assert.Equal(1, Received<C2SReceiveMiner>().Index);
         Until(() => InputDriver.Find("PanelRuneBoxGet") != null, "the dug box");
         Assert.Equal("x1", Text("PanelRuneBoxGet/textCount"));
-        Assert.Null(InputDriver.Find("PanelMiner/minerList/item/show"));
+        Assert.Null(InputDriver.Find("PanelMiner/minerList/item#1/show"));
+        Assert.NotNull(InputDriver.Find("PanelMiner/minerList/item/show"));
     }
 
     [Fact]

@@ -47,12 +47,11 @@ public class PanelMiner : UIPanel
     }
 
     /// <summary>
-    /// Builds only one slot, index 0, whatever slots exist; isUnlock is passed along with the slot
-    /// data.
+    /// Builds one slot for each unlocked slot; isUnlock is passed along with the slot data.
     /// </summary>
     private void Refresh()
     {
-        minerList.Foreach<UIViewMinerItem>(1, (index, item) => {
+        minerList.Foreach<UIViewMinerItem>(ModelMiner.inst.data.SlotCount, (index, item) => {
             var slot = ModelMiner.inst.GetMinerSlot(index);
             var isUnlock = ModelMiner.inst.IsSlotUnlock(index);
             item.Init(slot, isUnlock, index);            
