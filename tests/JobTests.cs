@@ -46,6 +46,19 @@ public class JobTests : GameTest
         Until(() => InputDriver.Find("PanelReconnect") == null, "the reconnect panel to close");
         Assert.Equal(NetworkManager.ENetworkState.Connected, NetworkManager.inst.networkState);
         Assert.True(GameStateManager.inst.IsInState("Main"));
+        // Good reconnects don't use up the limit: three more drops each reconnect.
+        for (int i = 0; i < 3; i++)
+        {
+            Engine.Run(61);
+            Received<C2SReconnect>();
+            Until(() => InputDriver.Find("PanelReconnect") == null && NetworkManager.inst.networkState == NetworkManager.ENetworkState.Connected, "the reconnect " + (i + 2));
+        }
+        Assert.True(GameStateManager.inst.IsInState("Main"));
+        // Three failed attempts in a row return to login.
+        server.Reply<C2SReconnect>(_ => throw new IOException("dropped"));
+        Engine.Run(61);
+        Until(() => GameStateManager.inst.IsInState("Login"), "the return to login");
+        Assert.Equal(3, server.received.OfType<C2SReconnect>().Count() - 4);
     }
 
     [Fact]

@@ -28,7 +28,7 @@ public class ModelLogin : ModelBase<ModelLogin>
     public string account;
 
     /// <summary>
-    /// Counts disconnects in a row; it is reset only after the limit is passed.
+    /// Counts reconnect attempts in a row; it is reset when a reconnect succeeds or the limit is passed.
     /// </summary>
     private int _reconnectCount = 0;
 
@@ -100,6 +100,7 @@ public class ModelLogin : ModelBase<ModelLogin>
     private void S2CReconnect(S2CReconnect msg)
     {
         Debug.Log("on reconnected");
+        _reconnectCount = 0;
         // notify
         var currenType = Assembly.GetExecutingAssembly().GetTypes();
         foreach (var type in currenType)
