@@ -247,6 +247,9 @@ public class ServiceJobTests : GameTest
         Until(() => InputDriver.Find("PanelTaskMain") != null, "the task board");
         Assert.Null(InputDriver.Find("PanelTask"));
         Assert.Equal(MonsterConfig.GetItem(205).name, Text("PanelTaskMain/bossList/item#1/textBossName"));
+        Click("PanelTaskMain/btnTips");
+        Assert.NotNull(Find("PanelTaskTips/textTips"));
+        Click("PanelTaskTips/btnClose");
 
         Click("PanelTaskMain/btnGiveUp");
         Received<C2SGiveUpTask>();
@@ -279,6 +282,8 @@ public class ServiceJobTests : GameTest
         Click("PanelMissionFinish/btnClose");
         Engine.Frame(0.02f);
         Assert.Null(InputDriver.Find("PanelMissionFinish"));
+        Click("PanelMain/btnMission");
+        Assert.Equal((MissionConfig.GetItem(3).name, "<color=#00ff00>0</color>/5"), (Text("PanelMission/missionList/item/textName"), Text("PanelMission/missionList/item/textProcess")));
     }
 
     [Fact]

@@ -29,6 +29,7 @@ public class PanelMain : UIPanel
     public Button btnCollection;
     public Button btnRuneBox;
     public Button btnMail;
+    public Button btnMission;
 
     public Button btnDown;
     public Button btnUp;
@@ -64,6 +65,7 @@ public class PanelMain : UIPanel
         btnMonthCard.onClick.AddListener(OnBtnMonthCardClick);
         btnSignIn.onClick.AddListener(OnBtnSignInClick);
         btnMail.onClick.AddListener(OnBtnMailClick);
+        btnMission.onClick.AddListener(OnBtnMissionClick);
 
         goldTips.triggerEvent += (isTrigger) =>
         {
@@ -107,6 +109,11 @@ public class PanelMain : UIPanel
     private void OnBtnMailClick()
     {
         PanelManager.inst.OpenPanel<PanelMail>();
+    }
+
+    private void OnBtnMissionClick()
+    {
+        PanelManager.inst.OpenPanel<PanelMission>();
     }
 
     private void OnGuideFinished()

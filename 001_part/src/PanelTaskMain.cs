@@ -15,12 +15,14 @@ public class PanelTaskMain : UIPanel
     public UIViewHeroInfo heroInfo;
     public Button btnGo;
     public Button btnGiveUp;
+    public Button btnTips;
     private int _curIndex= -1;
     protected override void Awake()
     {
         base.Awake();
         btnGo.onClick.AddListener(OnBtnGoClick);
         btnGiveUp.onClick.AddListener(OnBtnGiveUpClick);
+        btnTips.onClick.AddListener(OnBtnTipsClick);
         bossList.SetSelectAction(OnSelectBoss);
     }
 
@@ -50,6 +52,11 @@ public class PanelTaskMain : UIPanel
     private void OnBtnGiveUpClick()
     {
         ModelTask.inst.C2SGiveUpTask();
+    }
+
+    private void OnBtnTipsClick()
+    {
+        PanelManager.inst.OpenPanel<PanelTaskTips>();
     }
 
     private void OnBtnGoClick()
