@@ -149,7 +149,11 @@ public class AdventureJobTests : GameTest
         // The forge upgrades a card that has an upgrade.
         Click("PanelAdventureMain/cellList/item#0");
         Assert.Equal("40", Text("PanelCardUpgrade/uiList/item#0/textPrice"));
+        int sent = server.received.Count;
         Click("PanelCardUpgrade/uiList/item#0");
+        Assert.Equal((CardConfig.GetItem(CardConfig.GetItem(100001).upgrade).name, "40"), (Text("PanelCardInfoUpgrade/textNameUpgrade"), Text("PanelCardInfoUpgrade/btnUpgrade/textCostMoney")));
+        Assert.Equal(sent, server.received.Count);
+        Click("PanelCardInfoUpgrade/btnUpgrade");
         var upgrade = Received<C2SAdventureUpgradeCard>();
         Assert.Equal((5, 100001), (upgrade.CellGuid, upgrade.CardId));
         Until(() => InputDriver.Find("PanelCardUpgrade") == null, "the forge to close");

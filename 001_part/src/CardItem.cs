@@ -7,7 +7,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// A card face: frame by card type, picture, cost on its element gem, name, description and count.
-/// A click opens the card tips when isClickShowTips is set, then calls onClick with the card id.
+/// A click opens the card tips when isClickShowTips is set, then calls onClick with the card id; a
+/// card showing its upgrade opens PanelCardInfoUpgrade instead, whose button runs the callback.
 /// </summary>
 public class CardItem : MonoBehaviour, IPointerClickHandler
 {
@@ -27,6 +28,9 @@ public class CardItem : MonoBehaviour, IPointerClickHandler
     private int _cardId;
     private int _nature;
     private string _lockInfo;
+    private int _price;
+    private bool _isEnough;
+    private Action<int> _onUpgrade;
 
     public void Init(int cardId, int count, bool showCount)
     {
@@ -65,6 +69,9 @@ public class CardItem : MonoBehaviour, IPointerClickHandler
     public void SetUpgradeInfo(int price, bool isEnough, Action<int> onUpgrade)
     {
         onClick = onUpgrade;
+        _price = price;
+        _isEnough = isEnough;
+        _onUpgrade = onUpgrade;
         textPrice.text = price.ToString();
         textPrice.color = isEnough ? Color.white : Color.red;
         textPrice.gameObject.SetActive(isShowUpgrade && onUpgrade != null);
@@ -90,6 +97,11 @@ public class CardItem : MonoBehaviour, IPointerClickHandler
 
     public void OnPointerClick(PointerEventData eventData)
     {
+        if (isShowUpgrade && _onUpgrade != null)
+        {
+            PanelManager.inst.OpenPanel<PanelCardInfoUpgrade>(transform as RectTransform, _cardId, _price, _isEnough, _onUpgrade);
+            return;
+        }
         if (isClickShowTips)
         {
             ShowCardTips(null);
