@@ -114,6 +114,12 @@ public class AdventureJobTests : GameTest
         Assert.Equal("3", Text("PanelAdventureMain/btnAbility/textAbilityCold"));
         Click("PanelAdventureMain/btnAbility");
         Assert.Contains("技能冷却中", TopMessages());
+
+        // A refresh removes every cell and adds them again with the same guids, and one more.
+        server.Send(new S2CResetCells());
+        server.Send(Next(r => r.CellInfos.Add(new CellInfo { Guid = 6, CellId = 7 })));
+        Until(() => Count("PanelAdventureMain/cellList") == 2, "the refreshed board");
+        Assert.Equal((MonsterConfig.GetItem(202).name, ACardConfig.GetItem(7).name), (Text("PanelAdventureMain/cellList/item#0/Text_Name"), Text("PanelAdventureMain/cellList/item#1/Text_Name")));
     }
 
     [Fact]

@@ -131,8 +131,9 @@ public class PanelAdventureMain : UIPanel
 
     /// <summary>
     /// Keeps cellCacheList as the board's slots: a new cell takes the first slot freed by a removed
-    /// one, so the other cells stay where they are. Cells are taken from the current info, so one
-    /// added and removed again while the board was closed is skipped.
+    /// one, so the other cells stay where they are, and a cell removed and added again in one update
+    /// takes its own slot back. Cells are taken from the current info, so one added and removed
+    /// again while the board was closed is skipped.
     /// </summary>
     private void DrainCells()
     {
@@ -149,10 +150,17 @@ public class PanelAdventureMain : UIPanel
         while (model.addCellQueue.Count > 0)
         {
             CellInfo cell = GetCellInfo(model.addCellQueue.Dequeue().Guid);
-            if (cell == null || model.cellCacheList.Exists(c => c.Guid == cell.Guid))
+            if (cell == null)
+                continue;
+            int own = model.cellCacheList.FindIndex(c => c.Guid == cell.Guid);
+            if (own >= 0 && !freeSlots.Remove(own))
                 continue;
             _newGuids.Add(cell.Guid);
-            if (freeSlots.Count > 0)
+            if (own >= 0)
+            {
+                model.cellCacheList[own] = cell;
+            }
+            else if (freeSlots.Count > 0)
             {
                 model.cellCacheList[freeSlots[0]] = cell;
                 freeSlots.RemoveAt(0);
