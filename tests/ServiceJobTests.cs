@@ -123,6 +123,7 @@ public class ServiceJobTests : GameTest
         UntilLogged("支付失败" + cfg.id);
         Assert.Equal(sent, server.received.Count);
         Assert.NotNull(Find("PanelMonthCard/card1/btnOpen"));
+        Assert.Null(InputDriver.Find("PanelMonthCard/card1/btnReceive"));
         Assert.Equal(diamond.ToString(), Text("PanelMain/textDiamond"));
 
         // A card paid for elsewhere, with 30 days and an hour left and nothing claimed yet.
