@@ -4,6 +4,7 @@ using System.Threading;
 using Google.Protobuf;
 using UnityEngine;
 using UnityEngine.StandIn;
+using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
@@ -163,6 +164,15 @@ public class JobTests : GameTest
         Until(() => Text("PanelHeroInfo/textDmgLevel") == "Lv2", "damage level 2");
         Assert.Equal(string.Format("伤害+{0}%", HeroIncConfig.GetItem(2).dmgInc * 100), Text("PanelHeroInfo/textDmgDesc"));
         Assert.Equal((gold - cost).ToString(), Text("PanelMain/textGold"));
+
+        // One click on a hero's toggle selects it, and only its toggle stays on.
+        server.Send(new S2CUpdateHero { Hero = new PlayerHero { Id = 102, DamageLevel = 1, HealthLevel = 1 } });
+        Until(() => InputDriver.Find("PanelHeroInfo/heroList/item#1/toggle") != null, "the second hero");
+        Click("PanelHeroInfo/heroList/item#1/toggle");
+        Assert.Equal(HeroConfig.GetItem(102).name, Text("PanelHeroInfo/textName"));
+        Click("PanelHeroInfo/heroList/item#0/toggle");
+        Assert.Equal(HeroConfig.GetItem(101).name, Text("PanelHeroInfo/textName"));
+        Assert.Equal(new[] { true, false }, new[] { 0, 1 }.Select(i => Find("PanelHeroInfo/heroList/item#" + i + "/toggle").GetComponent<Toggle>().isOn));
     }
 
     [Fact]

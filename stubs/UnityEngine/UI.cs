@@ -75,18 +75,40 @@ namespace UnityEngine.UI
     {
         public class ToggleEvent : UnityEvent<bool> { }
         public ToggleEvent onValueChanged = new ToggleEvent();
+        public ToggleGroup group { get; set; }
         bool _isOn = true;
 
+        // In an active group a toggle switched on switches the others off, and the last one on stays on unless the
+        // group allows switching off.
         public bool isOn
         {
             get { return _isOn; }
-            set { if (_isOn == value) return; _isOn = value; onValueChanged.Invoke(value); }
+            set
+            {
+                if (_isOn == value) return;
+                var inGroup = group != null && group.IsActive() && IsActive();
+                if (inGroup && !value && !group.allowSwitchOff && !group.Toggles().Any(t => t != this && t.isOn)) return;
+                _isOn = value;
+                if (inGroup && value)
+                {
+                    foreach (var other in group.Toggles().Where(t => t != this)) other.isOn = false;
+                }
+                onValueChanged.Invoke(value);
+            }
         }
 
         public virtual void OnPointerClick(PointerEventData eventData)
         {
             if (IsActive() && IsInteractable()) isOn = !isOn;
         }
+    }
+
+    public class ToggleGroup : UIBehaviour
+    {
+        public bool allowSwitchOff;
+
+        // The active toggles below the group that name it as their group.
+        internal IEnumerable<Toggle> Toggles() => GetComponentsInChildren<Toggle>().Where(t => t.group == this && t.IsActive());
     }
 
     public class InputField : Selectable

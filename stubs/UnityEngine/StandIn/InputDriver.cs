@@ -122,25 +122,34 @@ namespace UnityEngine.StandIn
             return true;
         }
 
-        /// <summary>Releases the button over an object; clicks it when it is what was pressed.</summary>
-        public static bool PointerUp(GameObject go)
+        /// <summary>Releases the button over an object; clicks it when it is what was pressed. True when a handler got the release.</summary>
+        public static bool PointerUp(GameObject go) => Release(go, out var clicked) || clicked;
+
+        static bool Release(GameObject go, out bool clicked)
         {
+            clicked = false;
             if (data == null || go == null) return false;
             var point = go.activeInHierarchy ? ScreenPoint(go) : data.position;
             Input.mouseHeld = false;
-            if (pressed != null) Execute<IPointerUpHandler>(pressed, h => h.OnPointerUp(Data(go, point)));
+            var delivered = pressed != null && Execute<IPointerUpHandler>(pressed, h => h.OnPointerUp(Data(go, point))) != null;
             var press = data.pointerPress;
             pressed = null;
             data = null;
-            if (press == null || !go.activeInHierarchy || Handler<IPointerClickHandler>(go) != press) return false;
+            if (press == null || !go.activeInHierarchy || Handler<IPointerClickHandler>(go) != press) return delivered;
             data = new PointerEventData(null) { pointerPress = press };
             Execute<IPointerClickHandler>(press, h => h.OnPointerClick(Data(go, point)));
             data = null;
-            return true;
+            clicked = true;
+            return delivered;
         }
 
         /// <summary>A click: press and release on an active object (a Button fires onClick when interactable).</summary>
-        public static bool Click(GameObject go) => PointerDown(go) && PointerUp(go);
+        public static bool Click(GameObject go)
+        {
+            if (!PointerDown(go)) return false;
+            Release(go, out var clicked);
+            return clicked;
+        }
 
         /// <summary>Flips a Toggle through a click.</summary>
         public static bool Toggle(GameObject go) => Click(go);
