@@ -23,7 +23,7 @@ public class AnimationPlayer : MonoBehaviour
         {
             for (var i = 0; i < count; i++)
             {
-                DestroyImmediate(transform.GetChild(i).gameObject);
+                DestroyImmediate(transform.GetChild(0).gameObject);
             }
         }
 

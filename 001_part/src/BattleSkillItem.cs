@@ -92,8 +92,8 @@ public class BattleSkillItem : MonoBehaviour, IPointerClickHandler, IEventSystem
 			}
 			isCold = false;
 			icon.gameObject.SetActive(true);
-			// Shown again even when cost is 0, unlike in Init.
-			textCost.transform.parent.gameObject.SetActive(true);
+			// Shown again only for skills that cost something, as in Init.
+			textCost.transform.parent.gameObject.SetActive(SkillConfig.GetItem(skill.SkillId).cost > 0);
 		}
 		else if (skill.SkillId == 1005 && !isInit)
 		{

@@ -102,7 +102,7 @@ public class HandCardInfo : MonoBehaviour
 	public void Hide()
 	{
 		gameObject.SetActive(false);
-		(gameObject.transform as RectTransform).DOPause();
-		canvasGroup.DOPause();
+		(gameObject.transform as RectTransform).DOKill();
+		canvasGroup.DOKill();
 	}
 }

@@ -122,9 +122,9 @@ public class ModelLadder : ModelBase<ModelLadder>
         if (data != null)
         {
             lastRank = data.Rank;
+            data.Rank = msg.Rank;
         }
         
-        data.Rank = msg.Rank;
         onLadderUpdate?.Invoke();
     }
 }

@@ -49,14 +49,14 @@ public class ModelSystem : ModelBase<ModelSystem>
 
     public DateTime GetNow()
     {
-        // Converts the epoch to local time first, so the returned dates use the device time zone,
-        // not the server's.
-        return TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0)).AddSeconds(serverTime);
+        // Converts the moment to local time, so the returned dates use the device time zone at that
+        // moment, not the server's.
+        return TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0).AddSeconds(serverTime));
     }
 
     public DateTime GetDate(long time)
     {
-        return TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0)).AddSeconds(time);
+        return TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0).AddSeconds(time));
     }
 
     /// <summary>

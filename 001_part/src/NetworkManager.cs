@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net.Sockets;
 using System.Collections.Generic;
+using System.Collections.Concurrent;
 using System.Reflection;
 using Framework;
 using Google.Protobuf;
@@ -42,7 +43,7 @@ public class NetworkManager : SingletonBehaviour<NetworkManager>
     private int _port;
 
     private Dictionary<Type, object> _handlerDict = new Dictionary<Type, object>();
-    private Queue<IMessage> _msgQueue = new Queue<IMessage>();
+    private ConcurrentQueue<IMessage> _msgQueue = new ConcurrentQueue<IMessage>();
 
     private float _connectTime = 0f;
 
@@ -216,9 +217,8 @@ public class NetworkManager : SingletonBehaviour<NetworkManager>
             DealException();
         }
 
-        while (_msgQueue.Count > 0)
+        while (_msgQueue.TryDequeue(out IMessage msg))
         {
-            IMessage msg = _msgQueue.Dequeue();
             Type msgType = msg.GetType();
             onReceiveMsg?.Invoke(msgType);
             if (_handlerDict.TryGetValue(msgType, out object handler))

@@ -103,12 +103,13 @@ public class PanelAdventure : UIPanel
 
         int selectIndex = 0;
 
-        // Slots past the last configured area are left as they were.
+        // Slots past the last configured area are hidden.
         uiListLevel.Refresh(6, (index, child) =>
         {
             var cfg = AdvanAreaConfig.GetItem(GetLevelIdByIndex(index));
             if (cfg == null)
             {
+                child.SetActive(false);
                 return;
             }
 

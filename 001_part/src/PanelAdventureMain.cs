@@ -233,7 +233,7 @@ public class PanelAdventureMain : UIPanel
                 trigger.triggerEvent += (isOn) =>
                 {
                     if (isOn)
-                        PanelManager.inst.OpenPanel<PanelTipsAdventureMonster>(cell.MonsterId, heroLevel, cell.IsBoss);
+                        PanelManager.inst.OpenPanel<PanelTipsAdventureMonster>(go.transform, cell.MonsterId, heroLevel, cell.IsBoss);
                     else
                         PanelManager.inst.ClosePanel<PanelTipsAdventureMonster>();
                 };

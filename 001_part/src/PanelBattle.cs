@@ -350,8 +350,10 @@ public class PanelBattle : UIPanel
 				}
 				else if (evt.Type == (int) GameConst.EventType.UpdateRune)
 				{
-					// Unlike UpdateSkill, there is no null check on viewSkill here.
-					players[evt.IntParam].viewSkill.UpdateRune(evt.Rune);
+					if (players[evt.IntParam].viewSkill != null)
+					{
+						players[evt.IntParam].viewSkill.UpdateRune(evt.Rune);
+					}
 				}
 				else if (evt.Type == (int) GameConst.EventType.ClearItem)
 				{

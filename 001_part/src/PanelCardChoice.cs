@@ -46,6 +46,10 @@ public class CardChoiceItem : MonoBehaviour
 
         // The price turns red when it exceeds current coin. This is re-evaluated on every Init, so
         // it follows coin after each update.
+        if (textCost == null)
+        {
+            return;
+        }
         if (info.Price > SingletonTemplate<ModelAdventure>.inst.adventureInfo.Coin)
         {
             textCost.color = Color.red;

@@ -63,16 +63,15 @@ public class PanelCardDelete : UIPanel
         float deleteCardOff = ModelPlayer.inst.GetBuildingEffect(105);
         price -= (int)(price * deleteCardOff);
         textCost.text = price.ToString();
-        // The colour and the click check compare the undiscounted cell.Price with the coins, not
-        // the price shown.
-        textCost.color = cell.Price > adventure.Coin ? Color.red : Color.white;
+        // The colour and the click check compare the price shown with the coins.
+        textCost.color = price > adventure.Coin ? Color.red : Color.white;
 
         uiList.Refresh(adventure.CardInfos.Count, (index, go) =>
         {
             go.GetComponent<CardDeleteItem>().Init(adventure.CardInfos[index], (cardInfo) =>
             {
                 // If coins are short, the click does nothing and shows no message.
-                if (cell.Price <= adventure.Coin)
+                if (price <= adventure.Coin)
                 {
                     ModelAdventure.inst.C2SAdventureDeleteCard(_cellGuid, cardInfo.CardId);
                 }

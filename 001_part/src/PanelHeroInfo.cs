@@ -345,7 +345,7 @@ public class PanelHeroInfo : UIPanel
             return;
         }
 
-        btnGo.gameObject.SetActive(true);
+        btnGo.gameObject.SetActive(_callback != null);
         heroAnim.Play(config.anim);
 
         ablityItem.Init(config.abilltyID);
@@ -457,6 +457,7 @@ public class PanelHeroInfo : UIPanel
         textDmgLevel.text = "Lv" + heroInfo.DamageLevel;
         textHpLevel.text = "Lv" + heroInfo.HealthLevel;
 
+        _canUpgradeDmg = false;
         HeroIncConfigItem dmgIncItem = HeroIncConfig.GetItem(heroInfo.DamageLevel);
         if (dmgIncItem != null)
         {
@@ -494,6 +495,7 @@ public class PanelHeroInfo : UIPanel
             }
         }
 
+        _canUpgradeHealth = false;
         HeroIncConfigItem hpIncItem = HeroIncConfig.GetItem(heroInfo.HealthLevel);
         // With no HeroIncConfig row for this level the cost fields and _canUpgradeHealth keep
         // their previous values.

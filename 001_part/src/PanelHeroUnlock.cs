@@ -28,11 +28,13 @@ public class PanelHeroUnlock : UIPanel
     public override void OnOpen(params object[] param)
     {
         base.OnOpen(param);
-        // Two ways to open: one param is a hero id shown alone; otherwise a building id, a hero
+        // Two ways to open: one param is a hero id shown alone, without unlock buttons; otherwise a building id, a hero
         // slot index and an optional show-only flag.
         if (param.Length == 1)
         {
             int heroId = (int)param[0];
+            btnGoldUnlock.gameObject.SetActive(false);
+            btnDiamondUnlock.gameObject.SetActive(false);
             RefreshHero(heroId);
         }
         else

@@ -254,7 +254,7 @@ public class PanelLogin : UIPanel
 
         string url = string.Format("http://{0}/login", addr);
 
-        UnityWebRequest webRequest = UnityWebRequest.Post(url, form);
+        using UnityWebRequest webRequest = UnityWebRequest.Post(url, form);
         Debug.LogFormat("request login {0}", url);
         yield return webRequest.SendWebRequest();
         if (webRequest.isHttpError || webRequest.isNetworkError)

@@ -184,6 +184,7 @@ public class PanelMain : UIPanel
     void RefreshReceiveGold()
     {
         textReceiveGold.text = ModelPlayer.inst.GetBuildingGold().ToString();
+        btnGold.enabled = ModelPlayer.inst.GetBuildingGold() > 0;
     }
 
     void RefreshVillage(bool isVillage1)
@@ -208,7 +209,7 @@ public class PanelMain : UIPanel
         PlayerInfo info = ModelPlayer.inst.info;
         textDiamond.text = info.Diamond.ToString();
         textGold.text = info.Gold.ToString();
-        btnGold.enabled = info.Gold > 0;
+        btnGold.enabled = ModelPlayer.inst.GetBuildingGold() > 0;
         textMedicine.text = info.ResurgenceMedicine.ToString();
         textTickets.text = info.ArenaTickets.ToString();
 

@@ -145,8 +145,8 @@ public class PanelRuneStone : UIPanel
         if (list == null)
         {
             tagList.gameObject.SetActive(true);
+            btnUpgrade.gameObject.SetActive(_curInfo != null);
         }
-        btnUpgrade.gameObject.SetActive(true);
 
         if (_curInfo == null)
         {

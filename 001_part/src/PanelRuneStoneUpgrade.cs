@@ -60,7 +60,7 @@ public class PanelRuneStoneUpgrade : UIPanel
     {
         _selectList.Clear();
         RefreshInfoList();
-        runeList.Refresh(_infoList, -1);
+        OnTagClick(_sort_type);
         RefreshSelectList();
     }
 

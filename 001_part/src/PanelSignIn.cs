@@ -45,7 +45,7 @@ public class PanelSignIn : UIPanel
         
         int days = signInInfo == null ? 0 : signInInfo.Days;
         //新的月份
-        if (now.Month != last.Month)
+        if (now.Month != last.Month || now.Year != last.Year)
         {
             // In a new month, earlier sign-ins no longer count toward the days marked.
             days = 0;

@@ -128,11 +128,12 @@ public class PanelTaskMain : UIPanel
     }
 
     /// <summary>
-    /// Also called on hero updates; it needs _curIndex to be a valid index, so an update while
-    /// nothing is selected would throw.
+    /// Also called on hero updates; while nothing is selected there is no hero to show.
     /// </summary>
     private void RefreshHero(int heroId)
     {
+        if(_curIndex<0 || _curIndex >=ModelTask.inst.data.TaskAdventures.Count)
+            return;
         var info = ModelTask.inst.data.TaskAdventures[_curIndex];
         heroInfo.RefreshHeroInfo(info.HeroId);
     }

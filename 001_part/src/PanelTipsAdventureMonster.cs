@@ -18,9 +18,9 @@ public class PanelTipsAdventureMonster : PanelTipsBase
     public override void OnOpen(params object[] param)
     {
         base.OnOpen(param);
-        var monsterId = (int)param[0];
-        var curEquipLevel = (int)param[1];
-        var isBoss = (bool)param[2];
+        var monsterId = (int)param[1];
+        var curEquipLevel = (int)param[2];
+        var isBoss = (bool)param[3];
         var cfg = MonsterConfig.GetItem(monsterId);
         if (cfg == null)
         {

@@ -88,7 +88,6 @@ public class UIVIewLadderExchangeItem : MonoBehaviour
         textCount.text = _rewardCfg.amount.ToString();
         textCost.text = _rewardCfg.cost.ToString();
 
-        // Types 4 and 5 set no icon here, so the slot keeps its previous sprite.
         if(_rewardCfg.rewardtype == 1) {   //冒险币
             icon.sprite = ResourceManager.inst.LoadAsset<Sprite>("UI/Sprites/Coin/101.png");
         } else if(_rewardCfg.rewardtype == 2) {   //符文
@@ -97,6 +96,10 @@ public class UIVIewLadderExchangeItem : MonoBehaviour
         } else if(_rewardCfg.rewardtype == 3) {   //道具
             var cfg = ItemConfig.GetItem(reward.Value);
             icon.sprite = ResourceManager.inst.LoadAsset<Sprite>(cfg.picture);
+        } else if(_rewardCfg.rewardtype == 4) {   //宝石
+            icon.sprite = ResourceManager.inst.LoadAsset<Sprite>("UI/Sprites/Coin/107.png");
+        } else if(_rewardCfg.rewardtype == 5) {
+            icon.sprite = ResourceManager.inst.LoadAsset<Sprite>("UI/Sprites/Coin/108.png");
         } else if(_rewardCfg.rewardtype == 6) {     //英雄币
             icon.sprite = ResourceManager.inst.LoadAsset<Sprite>("UI/Sprites/Coin/105.png");
         } else if(_rewardCfg.rewardtype == 7) {     //物品

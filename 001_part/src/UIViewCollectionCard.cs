@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public class UIViewCollectionCard : MonoBehaviour
 {
     /// <summary>
-    /// Cards shown per page. Every item on a page reads a config entry.
+    /// Cards shown per page. Every item shown on a page reads a config entry.
     /// </summary>
     private const int CARD_PAGE_COUNT = 18;
     public UIList cardList;
@@ -33,9 +33,9 @@ public class UIViewCollectionCard : MonoBehaviour
 
     void OnBtnRightClick()
     {
-        // The page count is CardConfig.Count / 18 rounded down. For example, 40 cards gives 2
-        // pages, indexes 0 and 1.
-        if (_curPage < CardConfig.Count / CARD_PAGE_COUNT - 1)
+        // The page count is CardConfig.Count / 18 rounded up. For example, 40 cards gives 3
+        // pages, indexes 0 to 2.
+        if (_curPage < (CardConfig.Count + CARD_PAGE_COUNT - 1) / CARD_PAGE_COUNT - 1)
         {
             _curPage++;
             RefreshCard();
@@ -52,7 +52,7 @@ public class UIViewCollectionCard : MonoBehaviour
     {
         // The view is shown here, so Open needs no separate activation.
         gameObject.SetActive(true);
-        cardList.Foreach<UIViewCollectionCardItem>(CARD_PAGE_COUNT, delegate (int index, UIViewCollectionCardItem item)
+        cardList.Foreach<UIViewCollectionCardItem>(System.Math.Min(CARD_PAGE_COUNT, CardConfig.Count - _curPage * CARD_PAGE_COUNT), delegate (int index, UIViewCollectionCardItem item)
         {
             // Page 1, item 5 reads CardConfig.list[23].
             var curIndex = _curPage * CARD_PAGE_COUNT + index;
@@ -60,7 +60,7 @@ public class UIViewCollectionCard : MonoBehaviour
             item.Init(config.id, SingletonTemplate<ModelCollection>.inst.IsCardExist(config.id));
         });
 
-        textPage.text = string.Format("{0}/{1}", _curPage + 1, CardConfig.Count / CARD_PAGE_COUNT);
+        textPage.text = string.Format("{0}/{1}", _curPage + 1, (CardConfig.Count + CARD_PAGE_COUNT - 1) / CARD_PAGE_COUNT);
     }
 
     public void Close()

@@ -123,7 +123,7 @@ public class UIViewCollectionLockedCard : MonoBehaviour
 
     void OnBtnRightClick()
     {
-        if (_curPage < _curList.Count / CARD_PAGE_COUNT - 1)
+        if (_curPage < (_curList.Count + CARD_PAGE_COUNT - 1) / CARD_PAGE_COUNT - 1)
         {
             _curPage++;
             RefreshCard();
@@ -147,14 +147,14 @@ public class UIViewCollectionLockedCard : MonoBehaviour
     void RefreshCard()
     {
         gameObject.SetActive(true);
-        cardList.Foreach<UIViewCollectionLockedCardItem>(CARD_PAGE_COUNT, (index, item) =>
+        cardList.Foreach<UIViewCollectionLockedCardItem>(Math.Min(CARD_PAGE_COUNT, _curList.Count - _curPage * CARD_PAGE_COUNT), (index, item) =>
         {
             // Page 2, slot 5 reads entry 2 * 18 + 5 = 41.
             var realIndex = _curPage * CARD_PAGE_COUNT + index;
             var cfg = _curList[realIndex];
             item.Init(cfg);
         });
-        textPage.text = string.Format("{0}/{1}", _curPage + 1, _curList.Count/CARD_PAGE_COUNT);
+        textPage.text = string.Format("{0}/{1}", _curPage + 1, (_curList.Count + CARD_PAGE_COUNT - 1)/CARD_PAGE_COUNT);
     }
 
     public void Close()

@@ -80,7 +80,7 @@ public class UIViewCollectionMonster : MonoBehaviour
     void OnBtnMonsterPageRightClick()
     {
         var list = toggle.isOn ? _bossList : _monsterList;
-        if(_curMonsterPage < list.Count/MONSTER_PAGE_COUNT - 1)
+        if(_curMonsterPage < (list.Count + MONSTER_PAGE_COUNT - 1)/MONSTER_PAGE_COUNT - 1)
         {
             _curMonsterPage++;
             RefreshMonster(list);
@@ -90,7 +90,7 @@ public class UIViewCollectionMonster : MonoBehaviour
     void RefreshMonster(List<MonsterConfigItem> list)
     {
         gameObject.SetActive(true);
-        monsterList.Foreach<UIViewCollectionMonsterItem>(MONSTER_PAGE_COUNT, (index, item) =>
+        monsterList.Foreach<UIViewCollectionMonsterItem>(System.Math.Min(MONSTER_PAGE_COUNT, list.Count - _curMonsterPage * MONSTER_PAGE_COUNT), (index, item) =>
         {
             var realIndex = _curMonsterPage * MONSTER_PAGE_COUNT + index;
             var cfg = list[realIndex];
@@ -106,7 +106,7 @@ public class UIViewCollectionMonster : MonoBehaviour
                 item.GetComponent<UISelectorItem>().SetSelectState(false);
             }
         });
-        textMonsterPage.text = string.Format("{0}/{1}", _curMonsterPage + 1, list.Count/MONSTER_PAGE_COUNT);
+        textMonsterPage.text = string.Format("{0}/{1}", _curMonsterPage + 1, (list.Count + MONSTER_PAGE_COUNT - 1)/MONSTER_PAGE_COUNT);
     }
 
     void OnMonsterClick(int index)

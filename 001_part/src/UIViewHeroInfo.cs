@@ -245,8 +245,9 @@ public class UIViewHeroInfo : MonoBehaviour
         textDmgLevel.text = "Lv"+heroInfo.DamageLevel;
         textHpLevel.text = "Lv"+heroInfo.HealthLevel;
 
-        // Upgrade cost is looked up by the current level; with no row for that level the cost text
-        // and the flag are left as before.
+        // Upgrade cost is looked up by the current level; with no row for that level the flag is
+        // cleared and the cost text is left as before.
+        _canUpgradeDmg = false;
         var dmgIncCfg = HeroIncConfig.GetItem(heroInfo.DamageLevel);
         if (dmgIncCfg != null)
         {
@@ -275,6 +276,7 @@ public class UIViewHeroInfo : MonoBehaviour
             }
         }
         // Health follows the same rules, using hpInc, hpItemneed and the hero's hpneed item.
+        _canUpgradeHealth = false;
         var hpIncCfg = HeroIncConfig.GetItem(heroInfo.HealthLevel);
         if (hpIncCfg != null)
         {

@@ -34,13 +34,12 @@ public class UIViewLadderHeroInfo : MonoBehaviour
             return;
         }
 
-        // Seconds left; positive shows mm:ss and disables selection, e.g. 125 shows "2:5" since
-        // minutes and seconds are not padded.
+        // Seconds left; positive shows m:ss and disables selection, e.g. 125 shows "2:05".
         var time = _player.Cooldown - ModelSystem.inst.serverTime;
         if(time > 0) {
             textTime.transform.parent.gameObject.SetActive(true);
             selectorItem.SetEnabled(false);
-            textTime.text = string.Format("{0}:{1}", time/60, time%60);
+            textTime.text = string.Format("{0}:{1:D2}", time/60, time%60);
         } else {
             textTime.transform.parent.gameObject.SetActive(false);
             selectorItem.SetEnabled(true);

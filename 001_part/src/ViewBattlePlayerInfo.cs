@@ -291,6 +291,7 @@ public class ViewBattlePlayerInfo : MonoBehaviour
         {
             cardPool.RecycleItem(_handCardList[i], true);
         }
+        _handCardList.Clear();
 
         //创建新的手牌
         foreach (var item in this.playerInfo.HandCards)
@@ -1556,9 +1557,7 @@ public class ViewBattlePlayerInfo : MonoBehaviour
                 viewEquip.transform.SetParent(owner.listHandCards.transform, true);
                 viewEquip.transform.localScale = Vector3.one;
 
-                // Init uses this view's hand list and this view as owner, although the card was
-                // reparented under owner's hand list.
-                viewEquip.Init(cardDragRect, listHandCards.transform, battleCardList.transform, this, false);
+                viewEquip.Init(owner.cardDragRect, owner.listHandCards.transform, battleCardList.transform, owner, false);
                 if (viewEquip is ViewEnemyHandCard)
                 {
                     // Only ViewEnemyHandCard turns face-down: the face turns to -90, then the back
@@ -1569,9 +1568,7 @@ public class ViewBattlePlayerInfo : MonoBehaviour
                     viewEquip.cardBack.localRotation = Quaternion.Euler(0f, -90f, 0f);
                     viewEquip.cardBack.DOLocalRotate(new Vector3(0, 0, 0), 0.2f);
                 }
-                // The view is added to this side's _handCardList while the data goes to owner's
-                // HandCards.
-                _handCardList.Add(viewEquip);
+                owner._handCardList.Add(viewEquip);
             }
 
         }

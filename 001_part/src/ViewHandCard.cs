@@ -386,7 +386,7 @@ public class ViewHandCard : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
                         {
                             prop = (int) GetHandCardProp(handCard);
                         }
-                        else if ((int) GetHandCardProp(handCard) != prop)
+                        else if ((int) GetHandCardProp(handCard) != prop && (int) GetHandCardProp(handCard) != 0)
                         {
                             down = false;
                             break;
