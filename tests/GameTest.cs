@@ -28,6 +28,12 @@ public abstract class GameTest : IDisposable
     protected readonly StandInServer server = new StandInServer();
     readonly List<string> _log = new List<string>();
 
+    /// <summary>
+    /// The exceptions the game logged, as Unity's console shows them.
+    /// </summary>
+    protected readonly List<string> exceptions = new List<string>();
+    readonly Action<LogType, string> _onLogged;
+
     static GameTest()
     {
         AppDomain.CurrentDomain.ProcessExit += (s, e) => Directory.Delete(scratch, true);
@@ -53,6 +59,8 @@ public abstract class GameTest : IDisposable
         server.log = line => { lock (_log) _log.Add(line); };
         server.LoadWorld();
         Engine.assetsPath = assets;
+        _onLogged = (type, message) => { if (type == LogType.Exception) lock (exceptions) exceptions.Add(message); };
+        Engine.Logged += _onLogged;
     }
 
     /// <summary>
@@ -67,6 +75,7 @@ public abstract class GameTest : IDisposable
 
     public void Dispose()
     {
+        Engine.Logged -= _onLogged;
         Engine.Reset();
         server.Stop();
     }

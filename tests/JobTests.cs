@@ -85,6 +85,9 @@ public class JobTests : GameTest
     public void J5_CollectBuildingGold()
     {
         Login();
+        // The buildings' gold is collected with no gold in hand.
+        server.Send(Coins(player.Diamond, 0));
+        Until(() => Text("PanelMain/textGold") == "0", "no gold");
         long now = ModelSystem.inst.serverTime;
         foreach (var b in player.Buildings.Where(b => b.Id != 101).ToArray())
             server.Send(new S2CUpdateBuilding { Building = new BuildingInfo { Id = b.Id, Level = b.Level, BeginTime = now } });
@@ -100,6 +103,7 @@ public class JobTests : GameTest
         Until(() => Text("PanelMain/textGold") == (gold + expected).ToString(), "the collected gold");
         Until(() => Text("PanelMain/btnGold/textReceiveGold") == "0", "nothing left to collect");
         Assert.Null(InputDriver.Find("PanelMain/btnGold/goldRedPoint"));
+        Assert.False(Find("PanelMain/btnGold").GetComponent<Button>().enabled);
     }
 
     [Fact]
@@ -201,15 +205,17 @@ public class JobTests : GameTest
     public void J10_CompoundRuneStones()
     {
         Login();
-        server.Send(new S2CUpdateRuneStones { Stones = { new RuneStoneInfo { Guid = 1, Id = 1004, Level = 1, EquipCount = 1 }, new RuneStoneInfo { Guid = 4, Id = 1004, Level = 1 }, new RuneStoneInfo { Guid = 5, Id = 1004, Level = 1 } } });
+        server.Send(new S2CUpdateRuneStones { Stones = { new RuneStoneInfo { Guid = 1, Id = 1004, Level = 1, EquipCount = 1 }, new RuneStoneInfo { Guid = 4, Id = 1006, Level = 1 }, new RuneStoneInfo { Guid = 5, Id = 1006, Level = 1 }, new RuneStoneInfo { Guid = 6, Id = 1006, Level = 2 } } });
         server.Reply<C2SRuneStoneCompound>(req => new IMessage[] { new S2CUpdateRuneStone { Stone = new RuneStoneInfo { Guid = req.Guid, Id = 1004, Level = 2, EquipCount = 1 } },
             new S2CRemoveRuneStone { Guid = req.Guids[0] }, new S2CRemoveRuneStone { Guid = req.Guids[1] }, new S2CRuneStoneCompound() });
-        Until(() => player.RuneStones.Count == 3, "the rune stones");
+        Until(() => player.RuneStones.Count == 4, "the rune stones");
         Click("PanelMain/btnRuneStone");
         // The equipped stone sorts first.
         Click("PanelRuneStone/runeList/list/item");
         Assert.StartsWith("Lv1/", Text("PanelRuneStone/textLevel"));
         Click("PanelRuneStone/btnUpgrade");
+        // The same-kind tag lists stones whose kind is held more than once.
+        Click("PanelRuneStoneUpgrade/tagList/tagSame");
         Click("PanelRuneStoneUpgrade/runeList/list/item");
         Click("PanelRuneStoneUpgrade/runeList/list/item");
         Click("PanelRuneStoneUpgrade/btnCompound");
@@ -217,7 +223,9 @@ public class JobTests : GameTest
         Assert.Equal(1, compound.Guid);
         Assert.Equal(new[] { 4, 5 }, compound.Guids.OrderBy(g => g));
         Until(() => Text("PanelRuneStone/textLevel").StartsWith("Lv2/"), "level 2");
-        Assert.Single(Find("PanelRuneStone/runeList/list").GetComponentsInChildren<RuneStoneItem>(), i => i.icon.gameObject.activeSelf);
+        Assert.Equal(2, Find("PanelRuneStone/runeList/list").GetComponentsInChildren<RuneStoneItem>().Count(i => i.icon.gameObject.activeSelf));
+        // The last stone of its kind is no longer listed under the same-kind tag.
+        Assert.DoesNotContain(Find("PanelRuneStoneUpgrade/runeList/list").GetComponentsInChildren<RuneStoneItem>(), i => i.icon.gameObject.activeSelf);
 
         Click("PanelRuneStone/btnCompoundOnekey");
         Received<C2SRuneCompoundOnekey>();

@@ -243,4 +243,23 @@ public class RuleTests : GameTest
         Assert.False(Engine.RunUntil(() => InputDriver.Find("PanelLogin/btnBegin") != null, 0.5f));
         Assert.True(GameStateManager.inst.IsInState("Login"));
     }
+
+    [Fact]
+    public void ModelSystem_LocalDatesUseTheZoneOffsetOfThatMoment()
+    {
+        // Berlin keeps summer time in July, and kept none in January 1970.
+        string zone = Environment.GetEnvironmentVariable("TZ");
+        Environment.SetEnvironmentVariable("TZ", "Europe/Berlin");
+        CultureInfo.CurrentCulture.ClearCachedData();
+        try
+        {
+            long july = new DateTimeOffset(2026, 7, 1, 12, 0, 0, TimeSpan.Zero).ToUnixTimeSeconds();
+            Assert.Equal(new DateTime(2026, 7, 1, 14, 0, 0), ModelSystem.inst.GetDate(july));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("TZ", zone);
+            CultureInfo.CurrentCulture.ClearCachedData();
+        }
+    }
 }

@@ -234,7 +234,8 @@ public class ServiceJobTests : GameTest
         LoginWith(false, new S2CUpdateTaskData { Data = new TaskData { Tasks = { new Task { Id = 1, Count = 1 } } } });
         long now = ModelSystem.inst.serverTime;
         var bosses = new[] { new TaskAdventure { MonsterId = 214, HeroId = 101, Reward = new TaskReward { ItemId = 501, Count = 2, Diamond = 20 } }, new TaskAdventure { MonsterId = 205, HeroId = 101, Reward = new TaskReward { ItemId = 503, Count = 2, Diamond = 30 } } };
-        server.Reply<C2SAcceptTask>(_ => new IMessage[] { new S2CUpdateTaskAdventure { TaskAdventures = { bosses } } });
+        var done = bosses.Select(b => { var d = b.Clone(); d.IsFinish = true; return d; }).ToArray();
+        server.Reply<C2SAcceptTask>(_ => new IMessage[] { new S2CUpdateTaskAdventure { TaskAdventures = { done } } });
         server.Reply<C2SGiveUpTask>(_ => new IMessage[] { new S2CUpdateTaskAdventure(), new S2CGiveUpTask { GiveUpTime = now } });
         server.Reply<C2SBeginTask>(_ => new IMessage[] { new S2CEnterAdventure { Info = new AdventureInfo { Id = 102, IsTask = true, CurFloor = 1, HeroInfo = new HeroInfo { HeroId = 101, Hp = 60, HpMax = 60, Mp = 3, MpMax = 3, Level = 1 } } } });
         Click("PanelMain/btnTask");
@@ -251,7 +252,12 @@ public class ServiceJobTests : GameTest
         Click("PanelTaskMain/btnTips");
         Assert.NotNull(Find("PanelTaskTips/textTips"));
         Click("PanelTaskTips/btnClose");
+        // With every adventure finished nothing is selected, and a hero update shows no hero.
+        server.Send(new S2CUpdateHero { Hero = new PlayerHero { Id = 101, DamageLevel = 2, HealthLevel = 1, RuneStone0 = 1, RuneStone1 = -1, RuneStone2 = -1 } });
+        Until(() => ModelPlayer.inst.GetHeroInfo(101).DamageLevel == 2, "the hero update");
+        Assert.Empty(exceptions);
 
+        server.Reply<C2SAcceptTask>(_ => new IMessage[] { new S2CUpdateTaskAdventure { TaskAdventures = { bosses } } });
         Click("PanelTaskMain/btnGiveUp");
         Received<C2SGiveUpTask>();
         Until(() => InputDriver.Find("PanelTask") != null, "the task list again");
