@@ -261,7 +261,9 @@ public class AdventureJobTests : GameTest
     public void J17_PlayACardAndEndTheTurn()
     {
         Run(new CellInfo { Guid = 1, CellId = 1, MonsterId = 202 });
-        server.Reply<C2SDoOption>(_ => new IMessage[] { new S2CDoOption(), Battle() });
+        var battle = Battle();
+        battle.Info.Players[0].Equips.Add(new BattleHandCard { CardId = 100011, Guid = 9 });
+        server.Reply<C2SDoOption>(_ => new IMessage[] { new S2CDoOption(), battle });
         // Strike costs 1 and hits for 6; the monster hits back for 5 and a card is dealt.
         server.Reply<C2SUseCard>(req => new IMessage[] { new S2CBattleEvent { Evts = { Event(GameConst.EventType.RoundStart, 0, 0, req.Guid, 1), Event(GameConst.EventType.UpdateMp, 0, 0, 2),
             Event(GameConst.EventType.BeHurt, 0, 1, 6, 101), Event(GameConst.EventType.UpdateHp, 0, 1, 44), Event(GameConst.EventType.RemoveBattleCard, 0, req.Guid) } } });
@@ -290,6 +292,12 @@ public class AdventureJobTests : GameTest
         Assert.Equal(CardConfig.GetItem(100001).name, Text("PanelBattle/self/listHandCards/card#1/item/textName"));
         Assert.Equal("55", Text("PanelBattle/self/imgHP/textHP"));
         Assert.True(ModelBattle.inst.battleInfo.Players[0].IsInTurn);
+
+        // The sword the monster stole goes back to the hero's hand, and is equipped from there.
+        server.Send(new S2CBattleEvent { Evts = { Event(GameConst.EventType.StealEquip, 1, 9), Event(GameConst.EventType.EquipBackToOwner, 0, 1, 0, 9),
+            Event(GameConst.EventType.UseEquip, 0, 9), Event(GameConst.EventType.UpdateHp, 0, 1, 40) } });
+        Until(() => Text("PanelBattle/enemy/imgHP/textHP") == "40", "the events after the sword");
+        Assert.NotNull(Find("PanelBattle/self/equipParent/card"));
     }
 
     [Fact]
