@@ -497,8 +497,8 @@ public class PanelHeroInfo : UIPanel
 
         _canUpgradeHealth = false;
         HeroIncConfigItem hpIncItem = HeroIncConfig.GetItem(heroInfo.HealthLevel);
-        // With no HeroIncConfig row for this level the cost fields and _canUpgradeHealth keep
-        // their previous values.
+        // With no HeroIncConfig row for this level the cost fields keep their previous values and
+        // _canUpgradeHealth stays false.
         if (hpIncItem != null)
         {
             float inc = hpIncItem.hpInc;

@@ -28,8 +28,8 @@ public class PanelHeroUnlock : UIPanel
     public override void OnOpen(params object[] param)
     {
         base.OnOpen(param);
-        // Two ways to open: one param is a hero id shown alone, without unlock buttons; otherwise a building id, a hero
-        // slot index and an optional show-only flag.
+        // Two ways to open: one param is a hero id shown alone, without unlock buttons; otherwise a
+        // building id, a hero slot index and an optional show-only flag.
         if (param.Length == 1)
         {
             int heroId = (int)param[0];
