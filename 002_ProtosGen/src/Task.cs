@@ -5,7 +5,6 @@ using pb = global::Google.Protobuf;
 using pbc = global::Google.Protobuf.Collections;
 using pbr = global::Google.Protobuf.Reflection;
 using scg = global::System.Collections.Generic;
-#region Messages
 public static partial class TaskReflection {
   #region Static variables
   private static pbr::FileDescriptor descriptor;
@@ -57,7 +56,6 @@ public static partial class TaskReflection {
   }
   #endregion
 }
-#endregion
 #region Messages
 public sealed partial class TaskReward : pb::IMessage<TaskReward> {
   /// <summary>
