@@ -109,8 +109,8 @@ public class ViewBattleTestPlayerInfo : MonoBehaviour
         // Both id and count must parse. A count of 0 is accepted as typed.
         if (int.TryParse(inputTokenId.text, out int tokenId) && int.TryParse(inputTokenCount.text, out int count))
         {
-            var cardItem = TokenConfig.GetItem(tokenId);
-            if (cardItem != null)
+            var tokenItem = TokenConfig.GetItem(tokenId);
+            if (tokenItem != null)
             {
                 var exist = false;
                 foreach (var token in _playerInfo.tokenList)
@@ -242,11 +242,11 @@ public class ViewBattleTestPlayerInfo : MonoBehaviour
 
     void OnTokenClick(int tokenId)
     {
-        foreach (var card in _playerInfo.tokenList)
+        foreach (var token in _playerInfo.tokenList)
         {
-            if (card.tokenId == tokenId)
+            if (token.tokenId == tokenId)
             {
-                _playerInfo.tokenList.Remove(card);
+                _playerInfo.tokenList.Remove(token);
                 break;
             }
         }
@@ -265,13 +265,13 @@ public class ViewBattleTestPlayerInfo : MonoBehaviour
         inputLevel.text = _playerInfo.level != 0 ? _playerInfo.level.ToString() : "";
         playerIdField.text = _playerInfo.playerId != 0 ? _playerInfo.playerId.ToString() : "";
 
-        string anim = null;
+        string animName = null;
         if (_playerInfo.isHero)
         {
             var heroItem = HeroConfig.GetItem(_playerInfo.playerId);
             if (heroItem != null)
             {
-                anim = heroItem.anim;
+                animName = heroItem.anim;
             }
         }
         else
@@ -279,17 +279,17 @@ public class ViewBattleTestPlayerInfo : MonoBehaviour
             var monsterItem = MonsterConfig.GetItem(_playerInfo.playerId);
             if (monsterItem != null)
             {
-                anim = monsterItem.anim;
+                animName = monsterItem.anim;
             }
         }
         // An unknown id or an empty anim name stops the preview.
-        if (string.IsNullOrEmpty(anim))
+        if (string.IsNullOrEmpty(animName))
         {
             this.anim.Stop();
         }
         else
         {
-            this.anim.Play(anim);
+            this.anim.Play(animName);
         }
     }
 }
