@@ -451,10 +451,10 @@ public class ViewHandCard : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
         {
             return (GameConst.CardProp) handCard.Property;
         }
-        var card = CardConfig.GetItem(handCard.CardId);
-        if (card != null)
+        var cardConfig = CardConfig.GetItem(handCard.CardId);
+        if (cardConfig != null)
         {
-            return (GameConst.CardProp)card.nature;
+            return (GameConst.CardProp)cardConfig.nature;
         }
         return (GameConst.CardProp)0;
     }

@@ -20,8 +20,8 @@ public class ViewSkill : MonoBehaviour
         // Only the first Color2 rune is shown and counted.
         foreach (var rune in runes)
         {
-            var runeItem = RuneConfig.GetItem(rune.RuneId);
-            if (runeItem.color == (int) GameConst.RuneColor.Color2)
+            var runeConfig = RuneConfig.GetItem(rune.RuneId);
+            if (runeConfig.color == (int) GameConst.RuneColor.Color2)
             {
                 count++;
                 this.runeItem.Init(rune);
