@@ -33,7 +33,7 @@ public abstract class GameStateBase : IFSMState
 
 public class GameStateMain : GameStateBase
 {
-    public override string Name { get { return "Main"; } }
+    public override string Name { get { return GameState.Main; } }
 
     /// <summary>
     /// The loading panel shows for 0.5 seconds before the screen is built.
@@ -86,7 +86,7 @@ public class GameStateMain : GameStateBase
 
 public class GameStateAdventure : GameStateBase
 {
-    public override string Name { get { return "Adventure"; } }
+    public override string Name { get { return GameState.Adventure; } }
 
     public override void OnEnter(params object[] param)
     {
@@ -115,7 +115,7 @@ public class GameStateAdventure : GameStateBase
 
 public class GameStateBattle : GameStateBase
 {
-    public override string Name { get { return "Battle"; } }
+    public override string Name { get { return GameState.Battle; } }
 
     /// <summary>
     /// Unlike Main and Adventure, battle is built at once, with no loading panel.
@@ -143,7 +143,7 @@ public class GameStateBattle : GameStateBase
 
 public class GameStateBattleTest : GameStateBase
 {
-    public override string Name { get { return "BattleTest"; } }
+    public override string Name { get { return GameState.BattleTest; } }
     public override void OnEnter(params object[] param)
     {
         base.OnEnter(param);
@@ -162,7 +162,7 @@ public class GameStateBattleTest : GameStateBase
 
 public class GameStateLogin : GameStateBase
 {
-    public override string Name { get { return "Login"; } }
+    public override string Name { get { return GameState.Login; } }
     public override void OnEnter(params object[] param)
     {
         base.OnEnter(param);
@@ -173,7 +173,7 @@ public class GameStateLogin : GameStateBase
 
 public class GameStateInit : GameStateBase
 {
-    public override string Name { get { return "Init"; } }
+    public override string Name { get { return GameState.Init; } }
 
     /// <summary>
     /// SDK and config must be ready before Login is entered. The state change happens inside this
@@ -186,7 +186,7 @@ public class GameStateInit : GameStateBase
         InitSDK();
         InitConfig();
 
-        GameStateManager.inst.EnterState("Login");
+        GameStateManager.inst.EnterState(GameState.Login);
     }
 
     void InitSDK()

@@ -31,6 +31,6 @@ public class GameStateManager : FSMSystem
         AddState(new GameStateBattleTest());
         
         //进入初始state
-        EnterState("Init");
+        EnterState(GameState.Init);
     }
 }

@@ -153,7 +153,7 @@ public class ModelBattle : ModelBase<ModelBattle>
     private void S2CEnterBattle(S2CEnterBattle msg)
     {
         this.battleInfo = msg.Info;
-        GameStateManager.inst.EnterState("Battle");
+        GameStateManager.inst.EnterState(GameState.Battle);
     }
 
 
