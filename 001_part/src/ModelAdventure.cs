@@ -88,7 +88,7 @@ public class ModelAdventure : ModelBase<ModelAdventure> {
         // later.
         adventureInfo.IsPause = true;
     
-        GameStateManager.inst.EnterState("Main");
+        GameStateManager.inst.EnterState(GameState.Main);
     }
 
     private void S2CWinBattleCell(S2CWinBattleCell msg)
@@ -209,9 +209,9 @@ public class ModelAdventure : ModelBase<ModelAdventure> {
                 foreach (var cellInfo in this.adventureInfo.CellInfos)
                 {
                     bool find = false;
-                    foreach (var cellInfo1 in msg.Info.CellInfos)
+                    foreach (var newCellInfo in msg.Info.CellInfos)
                     {
-                        if (cellInfo.Guid == cellInfo1.Guid)
+                        if (cellInfo.Guid == newCellInfo.Guid)
                         {
                             find = true;
                             break;
@@ -223,12 +223,12 @@ public class ModelAdventure : ModelBase<ModelAdventure> {
                     }
                 }
 
-                foreach (var cellInfo1 in msg.Info.CellInfos)
+                foreach (var newCellInfo in msg.Info.CellInfos)
                 {
                     bool find = false;
                     foreach (var cellInfo in this.adventureInfo.CellInfos)
                     {
-                        if (cellInfo.Guid == cellInfo1.Guid)
+                        if (cellInfo.Guid == newCellInfo.Guid)
                         {
                             find = true;
                             break;
@@ -236,18 +236,18 @@ public class ModelAdventure : ModelBase<ModelAdventure> {
                     }
                     if (!find)
                     {
-                        this.addCellQueue.Enqueue(cellInfo1);
+                        this.addCellQueue.Enqueue(newCellInfo);
                     }
                 }
                 // Only cached cells with a matching Guid are replaced, so cache order and size
                 // stay the same.
                 for (int i = 0; i < cellCacheList.Count; i++)
                 {
-                    foreach (var cellInfo1 in msg.Info.CellInfos)
+                    foreach (var newCellInfo in msg.Info.CellInfos)
                     {
-                        if (cellCacheList[i].Guid == cellInfo1.Guid)
+                        if (cellCacheList[i].Guid == newCellInfo.Guid)
                         {
-                            cellCacheList[i] = cellInfo1;
+                            cellCacheList[i] = newCellInfo;
                         }
                     }
                 }
@@ -341,8 +341,8 @@ public class ModelAdventure : ModelBase<ModelAdventure> {
     public void C2SEnterAdventure(int id, int heroId)
     {
         // Nothing is sent for unknown or locked levels, and no message is shown for them.
-        var info = AdvanAreaConfig.GetItem(id);
-        if (info != null && IsUnLock(id))
+        var areaCfg = AdvanAreaConfig.GetItem(id);
+        if (areaCfg != null && IsUnLock(id))
         {
             var msg = new C2SEnterAdventure();
             msg.Id = id;
@@ -367,7 +367,7 @@ public class ModelAdventure : ModelBase<ModelAdventure> {
         this.cellCacheList.Clear();
         this.cellCacheList.AddRange(adventureInfo.CellInfos);
         
-        GameStateManager.inst.EnterState("Adventure");
+        GameStateManager.inst.EnterState(GameState.Adventure);
     }
 
 
@@ -409,8 +409,8 @@ public class ModelAdventure : ModelBase<ModelAdventure> {
         // must own that building at buildingLv or higher.
         if (cfg.building > 0)
         {
-            var bi = ModelPlayer.inst.GetBuildingInfo(cfg.building);
-            if (bi == null || bi.Level < cfg.buildingLv)
+            var buildingInfo = ModelPlayer.inst.GetBuildingInfo(cfg.building);
+            if (buildingInfo == null || buildingInfo.Level < cfg.buildingLv)
             {
                  return false;
             }
