@@ -30,10 +30,10 @@ public class BattleRuneItem : MonoBehaviour, IPointerClickHandler, IEventSystemH
 	private void Awake()
 	{
 		// Hides the return-to-normal animation once it has played, so it does not cover the icon.
-		turnToNormal.onFinished += ((Action)delegate
+		turnToNormal.onFinished += delegate
 		{
 			turnToNormal.gameObject.SetActive(false);
-		});
+		};
 		GetComponent<TipsTrigger>().triggerEvent += delegate(bool isOn)
 		{
 			if (isOn)

@@ -35,10 +35,10 @@ public class BattleSkillItem : MonoBehaviour, IPointerClickHandler, IEventSystem
 
 	private void Awake()
 	{
-		turnToNormal.onFinished += ((Action)delegate
+		turnToNormal.onFinished += delegate
 		{
 			turnToNormal.gameObject.SetActive(false);
-		});
+		};
 		GetComponent<TipsTrigger>().triggerEvent += delegate(bool isOn)
 		{
 			if (isOn)
