@@ -54,16 +54,16 @@ public class PanelUpgradeAward : UIPanel
     protected override void AddListeners()
     {
         base.AddListeners();
-        ModelAdventure.inst.onAdventureOffering += OnAdventrueOffering;
+        ModelAdventure.inst.onAdventureOffering += OnAdventureOffering;
     }
 
     protected override void RemoveListeners()
     {
         base.RemoveListeners();
-        ModelAdventure.inst.onAdventureOffering -= OnAdventrueOffering;
+        ModelAdventure.inst.onAdventureOffering -= OnAdventureOffering;
     }
 
-    void OnAdventrueOffering(int offeringId)
+    void OnAdventureOffering(int offeringId)
     {
         PanelManager.inst.OpenPanel<PanelOffering>(offeringId);
         OnClose();

@@ -26,7 +26,7 @@ public class UIViewCollectionLockedCard : MonoBehaviour
     {
         btnLeft.onClick.AddListener(OnBtnLeftClick);
         btnRight.onClick.AddListener(OnBtnRightClick);
-        toggleSearch.onValueChanged.AddListener(OnToggerSearch);
+        toggleSearch.onValueChanged.AddListener(OnToggleSearch);
         searchList.SetSelectAction(OnSelectHero);
         // Each unlock update calls RefreshCard, which also makes this view active. Unsubscribed in
         // OnDestroy.
@@ -107,7 +107,7 @@ public class UIViewCollectionLockedCard : MonoBehaviour
         SingletonTemplate<ModelCollection>.inst.onUnlockCardUpdate -= RefreshCard;
     }
 
-    void OnToggerSearch(bool isOn)
+    void OnToggleSearch(bool isOn)
     {
         searchList.gameObject.SetActive(isOn);
     }
