@@ -30,14 +30,13 @@ public class PanelTipsSkill : PanelTipsBase
         textCost.text = string.Concat("法力消耗: ", cfg.cost);
         textCold.text = string.Format("冷却时间: {0}回合", cfg.cold);
 
-        object[] var = new object[cfg.@var.Length];
+        object[] args = new object[cfg.@var.Length];
         for (int i = 0; i < cfg.@var.Length; i++)
         {
-            var item = cfg.var[i];
-            var[i] = item;
+            args[i] = cfg.var[i];
         }
 
-        textDesc.text = string.Format(cfg.desc, var);
+        textDesc.text = string.Format(cfg.desc, args);
     }
 }
 
@@ -45,23 +44,23 @@ public static class CardUtil
 {
     public static string GetCardDesc(CardConfigItem cfg)
     {
-        var action = new List<object>();
+        var args = new List<object>();
         for (int i = 0; i < cfg.@var.Length; i++)
         {
             var item = cfg.var[i];
             if (item < 1f && item > 0f)
             {
-                action.Add(string.Concat(item * 100, "%"));
+                args.Add(string.Concat(item * 100, "%"));
             }
             else
             {
-                action.Add(item);
+                args.Add(item);
             }
         }
 
         try
         {
-            return string.Format(cfg.desc, action.ToArray());
+            return string.Format(cfg.desc, args.ToArray());
         }
         catch (Exception e)
         {
@@ -88,28 +87,28 @@ public static class RuneUtil
 {
     public static string GetRuneDesc(RuneConfigItem cfg, int level)
     {
-        var action = new List<object>(3);
+        var args = new List<object>(3);
         var message = cfg.desc;
 
         if (cfg.value0 != null && level <= cfg.value0.Length)
         {
             var item = cfg.value0[level - 1];
-            action.Add(item < 1f ? (item * 100f) + "%" : item.ToString());
+            args.Add(item < 1f ? (item * 100f) + "%" : item.ToString());
         }
 
         if (cfg.value1 != null && level <= cfg.value1.Length)
         {
             var item = cfg.value1[level - 1];
-            action.Add(item < 1f ? (item * 100) + "%" : item.ToString());
+            args.Add(item < 1f ? (item * 100) + "%" : item.ToString());
         }
 
         if (cfg.value2 != null && level <= cfg.value2.Length)
         {
             var item = cfg.value2[level - 1];
-            action.Add(item < 1f ? (item * 100) + "%" : item.ToString());
+            args.Add(item < 1f ? (item * 100) + "%" : item.ToString());
         }
 
-        return string.Format(message, action.ToArray());
+        return string.Format(message, args.ToArray());
     }
 
     public static int GetRuneMaxExp(RuneStoneInfo info)
@@ -131,8 +130,7 @@ public static class RuneUtil
         int exp = 0;
         for (int i = 1; i < info.Level; i++)
         {
-            var item = GetRuneMaxExp(runeLevelCfg, i);
-            exp += item;
+            exp += GetRuneMaxExp(runeLevelCfg, i);
         }
 
         exp = exp + runeLevelCfg.composeExp + info.Exp;
@@ -223,19 +221,19 @@ public class PanelTipsRune : PanelTipsBase
 
         var properties = cfg.GetType().GetProperties();
         var heroList = new List<int>();
-        foreach (var item in properties)
+        foreach (var property in properties)
         {
-            if (item.Name.StartsWith("hero") && ((int)item.GetGetMethod().Invoke(cfg, null)) == 1)
+            if (property.Name.StartsWith("hero") && ((int)property.GetGetMethod().Invoke(cfg, null)) == 1)
             {
-                heroList.Add(int.Parse(item.Name.Substring(4)));
+                heroList.Add(int.Parse(property.Name.Substring(4)));
             }
         }
         proList.Refresh(heroList.Count, (index, go) =>
         {
             var heroId = heroList[index];
             var img = go.GetComponent<Image>();
-            var item = HeroConfig.GetItem(heroId);
-            img.sprite = ResourceManager.inst.LoadAsset<Sprite>(item.smallpicture);
+            var heroCfg = HeroConfig.GetItem(heroId);
+            img.sprite = ResourceManager.inst.LoadAsset<Sprite>(heroCfg.smallpicture);
         });
     }
 }
