@@ -266,10 +266,10 @@ public class UIViewHeroInfo : MonoBehaviour
             }
             else
             {
-                var item = cfg.dmgneed;
-                var itemCfg = ItemConfig.GetItem(item);
+                var itemId = cfg.dmgneed;
+                var itemCfg = ItemConfig.GetItem(itemId);
                 iconDmgItem.sprite = ResourceManager.inst.LoadAsset<Sprite>(itemCfg.picture);
-                var count = ModelPlayer.inst.GetItemCount(item);
+                var count = ModelPlayer.inst.GetItemCount(itemId);
                 _canUpgradeDmg = dmgIncCfg.dmgItemneed <= count;
                 var colorStr = _canUpgradeDmg?"<color=#00ff00>{0}</color>/{1}":"<color=#ff0000>{0}</color>/{1}";
                 textDmgItemCount.text = string.Format(colorStr, count,dmgIncCfg.dmgItemneed);
@@ -291,10 +291,10 @@ public class UIViewHeroInfo : MonoBehaviour
             }
             else
             {
-                var item = cfg.hpneed;
-                var itemCfg = ItemConfig.GetItem(item);
+                var itemId = cfg.hpneed;
+                var itemCfg = ItemConfig.GetItem(itemId);
                 iconHpItem.sprite = ResourceManager.inst.LoadAsset<Sprite>(itemCfg.picture);
-                var count = ModelPlayer.inst.GetItemCount(item);
+                var count = ModelPlayer.inst.GetItemCount(itemId);
                 _canUpgradeHealth = hpIncCfg.hpItemneed <= count;
                 var colorStr = _canUpgradeHealth?"<color=#00ff00>{0}</color>/{1}":"<color=#ff0000>{0}</color>/{1}";
                 textHpItemCount.text = string.Format(colorStr, count,hpIncCfg.hpItemneed);

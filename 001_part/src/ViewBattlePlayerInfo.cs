@@ -925,7 +925,7 @@ public class ViewBattlePlayerInfo : MonoBehaviour
     /// </summary>
     public ViewHandCard GetViewEquip(int guid)
     {
-        Transform tsfm = equipParent as Transform;
+        Transform tsfm = equipParent;
         int count = tsfm.childCount;
         for (int i = 0; i < count; i++)
         {
@@ -990,7 +990,7 @@ public class ViewBattlePlayerInfo : MonoBehaviour
     /// </summary>
     public void UpdateEquip(BattleHandCard card)
     {
-        Transform tsfm = equipParent as Transform;
+        Transform tsfm = equipParent;
         int count = tsfm.childCount;
         for (int i = 0; i < count; i++)
         {
@@ -1221,7 +1221,7 @@ public class ViewBattlePlayerInfo : MonoBehaviour
 
         // Type 204 cards are held in the item target row instead of the battle area, and the row
         // is re-laid out with the smooth animation.
-        if (CardConfig.GetItem(card.CardId).type == 204)
+        if (CardConfig.GetItem(card.CardId).type == (int)CardType.Type204)
         {
             item.isInHand = false;
             playerInfo.ItemCards.Add(item.card);
