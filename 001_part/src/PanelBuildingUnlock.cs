@@ -94,10 +94,10 @@ public class PanelBuildingUnlock : UIPanel
         // the building id.
         if (_cfg.unlockLevel > 0)
         {
-            AdvanAreaConfigItem item = AdvanAreaConfig.GetItem(_id);
+            AdvanAreaConfigItem areaCfg = AdvanAreaConfig.GetItem(_id);
             bool isUnlock = ModelAdventure.inst.IsUnLock(_id);
             string state = isUnlock ? "<color=#00ff00>已达成</color>" : "<color=#ff0000>未达成</color>";
-            textCondition.text = $"在自由冒险中通过({item.name})可解锁({state})";
+            textCondition.text = $"在自由冒险中通过({areaCfg.name})可解锁({state})";
             // When the area is cleared, only the gold unlock is offered; before that, a greyed
             // gold button and an instant diamond unlock using xuezuanLiji are shown.
             if (isUnlock)
@@ -130,8 +130,8 @@ public class PanelBuildingUnlock : UIPanel
             btnUnlockDiamond.gameObject.SetActive(true);
             textUnlockDiamond.text = _cfg.opencost.ToString();
         }
-        HeroConfigItem item2 = HeroConfig.GetItem(_cfg.hero1);
-        heroIcon.sprite = ResourceManager.inst.LoadAsset<Sprite>(item2.smallpicture);
+        HeroConfigItem heroCfg = HeroConfig.GetItem(_cfg.hero1);
+        heroIcon.sprite = ResourceManager.inst.LoadAsset<Sprite>(heroCfg.smallpicture);
 
         // Played on every open with no isPlaying check, unlike the info panel.
         buildingAnim.Play(_cfg.anim);

@@ -180,9 +180,9 @@ public class PanelDungeon : UIPanel
     void OnSelectHero(int index)
     {
         // index points into ModelHeroGround's hero infos and is sent with the challenge.
-        var cfg = SingletonTemplate<ModelHeroGround>.inst.info.Infos[index];
+        var hero = SingletonTemplate<ModelHeroGround>.inst.info.Infos[index];
         _currentHeroIndex = index;
-        RefreshHero(cfg);
+        RefreshHero(hero);
     }
 
     void RefreshHero(GroundHero hero = null)

@@ -55,8 +55,8 @@ public class PanelHeroGroundSave : UIPanel
             return;
         }
 
-        HeroConfigItem item = HeroConfig.GetItem(info.HeroId);
-        anim.Play(item.anim);
+        HeroConfigItem heroCfg = HeroConfig.GetItem(info.HeroId);
+        anim.Play(heroCfg.anim);
         textHp.text = info.Hp.ToString();
         textMp.text = info.Mp.ToString();
 

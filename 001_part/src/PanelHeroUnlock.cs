@@ -39,13 +39,13 @@ public class PanelHeroUnlock : UIPanel
         }
         else
         {
-            int id = (int)param[0];
+            int buildingId = (int)param[0];
             int index = (int)param[1];
             // Show-only hides both unlock buttons.
             bool onlyShow = false;
             if (param.Length > 2)
                 onlyShow = (bool)param[2];
-            _buildingCfg = BuildingConfig.GetItem(id);
+            _buildingCfg = BuildingConfig.GetItem(buildingId);
             
             if (onlyShow)
             {
