@@ -30,7 +30,7 @@ public class PanelCardInfoUpgrade : UIPanel
         base.OnOpen(param);
         int cardId = (int)param[1];
         this._cardId = cardId;
-        int nonEnoughCount = (int)param[2];
+        int price = (int)param[2];
         bool canUpgrade = (bool)param[3];
         // Without a callback the upgrade button only closes the panel, and _onUpgradeClick keeps
         // any callback from an earlier open.
@@ -52,12 +52,12 @@ public class PanelCardInfoUpgrade : UIPanel
 
         // The var values are boxed into an object array so they fill the {0}, {1} slots of desc in
         // order; desc with more slots than values throws.
-        object[] param2 = new object[cfg.var.Length];
+        object[] descArgs = new object[cfg.var.Length];
         for (int i = 0; i < cfg.var.Length; i++)
         {
-            param2[i] = cfg.var[i];
+            descArgs[i] = cfg.var[i];
         }
-        textDesc.text = string.Format(cfg.desc, param2);
+        textDesc.text = string.Format(cfg.desc, descArgs);
         CardConfigItem upgradeCfg = CardConfig.GetItem(cfg.upgrade);
         if (upgradeCfg == null)
         {
@@ -69,15 +69,15 @@ public class PanelCardInfoUpgrade : UIPanel
         iconUpgrade.texture = ResourceManager.inst.LoadAsset<Texture>(upgradeCfg.picture);
         textCostUpgrade.text = upgradeCfg.cost.ToString();
         textNameUpgrade.text = upgradeCfg.name;
-        param2 = new object[upgradeCfg.var.Length];
+        descArgs = new object[upgradeCfg.var.Length];
         for (int i = 0; i < upgradeCfg.var.Length; i++)
         {
-            param2[i] = upgradeCfg.var[i];
+            descArgs[i] = upgradeCfg.var[i];
         }
-        textDescUpgrade.text = string.Format(upgradeCfg.desc, param2);
+        textDescUpgrade.text = string.Format(upgradeCfg.desc, descArgs);
 
-        // nonEnoughCount is shown as the price, red when canUpgrade is false.
-        textCostMoney.text = nonEnoughCount.ToString();
+        // The price is shown red when canUpgrade is false.
+        textCostMoney.text = price.ToString();
         textCostMoney.color = canUpgrade ? Color.white : Color.red;
     }
 

@@ -24,9 +24,9 @@ public class PanelCardList : UIPanel
         // param[0] is the title and param[1] must be a List of this nested CardInfo; any other
         // type gives null and Count then throws.
         this.textTitle.text = (string)param[0];
-        List<CardInfo> cardIds = param[1] as List<CardInfo>;
-        this.cardList.Refresh(cardIds.Count, (int index, GameObject child)=> {
-            CardInfo cardInfo = cardIds[index];
+        List<CardInfo> cardInfos = param[1] as List<CardInfo>;
+        this.cardList.Refresh(cardInfos.Count, (int index, GameObject child)=> {
+            CardInfo cardInfo = cardInfos[index];
             CardItem card = child.GetComponent<CardItem>();
             card.Init(cardInfo.cardId, cardInfo.count, true);
             card.isClickShowTips = true;

@@ -85,12 +85,12 @@ public class PanelDungeonExchange : UIPanel
     void RefreshDiamond()
     {
         var diamondData = SingletonTemplate<ModelDungeon>.inst.data.DiamondRewards;
-        var lists = diamondList.GetComponentsInChildren<UIViewDungeonExchangeDiamondItem>();
+        var diamondItems = diamondList.GetComponentsInChildren<UIViewDungeonExchangeDiamondItem>();
         // The loop runs over the data count, so the diamond page needs at least as many item
         // children as DiamondRewards has entries.
         for(int i = 0; i < diamondData.Count; ++i)
         {
-            lists[i].Init(diamondData[i], i);
+            diamondItems[i].Init(diamondData[i], i);
         }
     }
 }

@@ -37,8 +37,7 @@ public class PanelLadderExchange : UIPanel
         var rewards = ModelLadder.inst.data.Rewards;
         var items = itemList.GetComponentsInChildren<UIVIewLadderExchangeItem>();
         for(int i = 0; i < rewards.Count; ++i) {
-            var reward = rewards[i];
-            items[i].Init(reward);
+            items[i].Init(rewards[i]);
         }
         textCoin.text = ModelLadder.inst.data.Coin.ToString();   
     }
