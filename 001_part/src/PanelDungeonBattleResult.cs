@@ -15,7 +15,7 @@ public class PanelDungeonBattleResult : UIPanel
     public override void OnClose()
     {
         base.OnClose();
-        GameStateManager.inst.EnterState("Main", false, typeof(PanelDungeon));
+        GameStateManager.inst.EnterState(GameState.Main, false, typeof(PanelDungeon));
     }
 
     public override void OnOpen(params object[] param)

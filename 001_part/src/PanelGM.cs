@@ -196,8 +196,8 @@ public class PanelGM : UIPanel
         // Only the section matching the current game state ("Adventure" or "Battle") is shown; the
         // root starts hidden.
         root.SetActive(false);
-        adventrue.SetActive(GameStateManager.inst.currentState == "Adventure");
-        battle.SetActive(GameStateManager.inst.currentState == "Battle");
+        adventrue.SetActive(GameStateManager.inst.currentState == GameState.Adventure);
+        battle.SetActive(GameStateManager.inst.currentState == GameState.Battle);
     }
 
     private void OnBtnGMClick()
@@ -218,7 +218,7 @@ public class PanelGM : UIPanel
 
     private void OnBtnBattleTestClick()
     {
-        GameStateManager.inst.EnterState("BattleTest");
+        GameStateManager.inst.EnterState(GameState.BattleTest);
     }
 
     private void OnBtnUnlockAllAdventureClick()

@@ -14,7 +14,7 @@ public class PanelLadderBattleResult : UIPanel
         base.Awake();
         // Confirm always returns to Main with the ladder panel open.
         btnConfirm.onClick.AddListener(() => {
-            GameStateManager.inst.EnterState("Main", false, typeof(PanelLadder));
+            GameStateManager.inst.EnterState(GameState.Main, false, typeof(PanelLadder));
         });
     }
 
