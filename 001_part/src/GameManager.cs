@@ -54,7 +54,7 @@ public class GameManager : SingletonBehaviour<GameManager>
     /// <summary>
     /// Each model is torn down and then initialised again, not left empty.
     /// </summary>
-    public void DestoryModels()
+    public void DestroyModels()
     {
         //重置所有数据模型
         var types = System.Reflection.Assembly.GetExecutingAssembly().GetTypes();

@@ -398,7 +398,7 @@ public class ModelAdventure : ModelBase<ModelAdventure> {
         }
     }
     
-    public void OnAdventureFaild()
+    public void OnAdventureFailed()
     {
         this.adventureInfo = null;
     }

@@ -80,7 +80,7 @@ public class ModelLogin : ModelBase<ModelLogin>
         NetworkManager.inst.Disconnect();
         if (!GameStateManager.inst.IsInState("Login"))
         {
-            GameManager.inst.DestoryModels();
+            GameManager.inst.DestroyModels();
             GameStateManager.inst.EnterState("Login");
         }
     }

@@ -26,7 +26,7 @@ public class PanelAdventureFail : UIPanel
 	private void OnBtnSureClick()
 	{
 		// Adventure state is cleared before returning to the main state.
-		SingletonTemplate<ModelAdventure>.inst.OnAdventureFaild();
+		SingletonTemplate<ModelAdventure>.inst.OnAdventureFailed();
 		GameStateManager.inst.EnterState("Main");
 	}
 }

@@ -83,7 +83,7 @@ public class PanelBattle : UIPanel
 		players[0].LockGuideCard(index, callback);
 	}
 
-	public void SetTrunBtnLock(bool isLock)
+	public void SetTurnBtnLock(bool isLock)
 	{
 		_turnBtnLock = isLock;
 	}

@@ -524,7 +524,7 @@ public class ViewBattlePlayerInfo : MonoBehaviour
         if (chooseCardGuid == 0)
         {
             ChooseCardRule.ResetChoose(_handCardList);
-            parent.SetTrunBtnLock(false);
+            parent.SetTurnBtnLock(false);
             viewSkill.SetLock(false);
             return;
         }
@@ -545,7 +545,7 @@ public class ViewBattlePlayerInfo : MonoBehaviour
 
 
 
-        parent.SetTrunBtnLock(true);
+        parent.SetTurnBtnLock(true);
         viewSkill.SetLock(true);
     }
 
@@ -554,13 +554,13 @@ public class ViewBattlePlayerInfo : MonoBehaviour
         if (skillId == 0)
         {
             ChooseCardRule.ResetChoose(_handCardList);
-            parent.SetTrunBtnLock(false);
+            parent.SetTurnBtnLock(false);
             viewSkill.SetLock(false);
             return;
         }
 
         TryChooseSkillCard(skillId);
-        parent.SetTrunBtnLock(true);
+        parent.SetTurnBtnLock(true);
         viewSkill.SetLock(true);
     }
 
