@@ -222,15 +222,15 @@ public class PanelLogin : UIPanel
 
         if (ModelBattle.inst.battleInfo != null)
         {
-            GameStateManager.inst.EnterState("Battle");
+            GameStateManager.inst.EnterState(GameState.Battle);
         }
         else if (ModelAdventure.inst.adventureInfo != null && !ModelAdventure.inst.adventureInfo.IsPause)
         {
-            GameStateManager.inst.EnterState("Adventure");
+            GameStateManager.inst.EnterState(GameState.Adventure);
         }
         else
         {
-            GameStateManager.inst.EnterState("Main");
+            GameStateManager.inst.EnterState(GameState.Main);
         }
     }
 

@@ -226,7 +226,7 @@ public class PanelMain : UIPanel
         AdventureInfo adventureInfo = ModelAdventure.inst.adventureInfo;
         if (adventureInfo != null && adventureInfo.IsTask)
         {
-            GameStateManager.inst.EnterState("Adventure");
+            GameStateManager.inst.EnterState(GameState.Adventure);
         }
         else if (ModelTask.inst.data.TaskAdventures.Count > 0)
         {
@@ -251,7 +251,7 @@ public class PanelMain : UIPanel
             }
             else
             {
-                GameStateManager.inst.EnterState("Adventure");
+                GameStateManager.inst.EnterState(GameState.Adventure);
             }
         }
         else
