@@ -66,7 +66,8 @@ public static class ProtoId
 		// ground and items 73 to 79, ladder 80 to 89, login 90 to 94, mail 95 to 99, miner 100 to
 		// 103, missions 104 to 108, player data 109 to 147, rank 148 to 149, shop 150 to 153,
 		// server time 154, and tasks 155 to 162.
-		Dictionary<Type, ushort> obj = new Dictionary<Type, ushort>
+		// Assigned only after the whole table is built, so the field is never seen half-filled.
+		protoMessageDict = new Dictionary<Type, ushort>
 		{
 			{
 				typeof(S2CAdventureLevel),
@@ -721,11 +722,9 @@ public static class ProtoId
 				162
 			}
 		};
-		// Assigned only after the whole table is built, so the field is never seen half-filled.
-		protoMessageDict = obj;
 		// Written out as a second literal instead of inverting the first table, so every edit here
 		// must be repeated above with the same number.
-		Dictionary<ushort, Type> obj2 = new Dictionary<ushort, Type>
+		protoIdDict = new Dictionary<ushort, Type>
 		{
 			{
 				0,
@@ -1380,6 +1379,5 @@ public static class ProtoId
 				typeof(C2SGiveUpTask)
 			}
 		};
-		protoIdDict = obj2;
 	}
 }
