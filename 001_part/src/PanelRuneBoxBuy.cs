@@ -35,14 +35,14 @@ public class PanelRuneBoxBuy : UIPanel
         if (_count > 1)
         {
             _count--;
-            RefresCount();
+            RefreshCount();
         }
     }
 
     void OnBtnAddClick()
     {
         _count++;
-        RefresCount();
+        RefreshCount();
     }
 
     void OnBtnBuyClick()
@@ -75,10 +75,10 @@ public class PanelRuneBoxBuy : UIPanel
         {
             textDesc[i].text = _cfg.desc[i];
         }
-        RefresCount();
+        RefreshCount();
     }
 
-    void RefresCount()
+    void RefreshCount()
     {
         textCount.text = _count.ToString();
         // Price scales linearly with quantity, e.g. 3 packs at ke 100 shows 300.

@@ -21,9 +21,9 @@ public class PanelRuneGet : UIPanel
         {
             for (int j = i + 1; j < runeIds.Count; ++j)
             {
-                var item1 = RuneConfig.GetItem(runeIds[i]);
-                var item2 = RuneConfig.GetItem(runeIds[j]);
-                if (item1.precious < item2.precious)
+                var cfgI = RuneConfig.GetItem(runeIds[i]);
+                var cfgJ = RuneConfig.GetItem(runeIds[j]);
+                if (cfgI.precious < cfgJ.precious)
                 {
                     int temp = runeIds[i];
                     runeIds[i] = runeIds[j];

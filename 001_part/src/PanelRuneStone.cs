@@ -174,11 +174,11 @@ public class PanelRuneStone : UIPanel
         }
 
         int max = RuneUtil.GetRuneMaxExp(_curInfo);
-        int exp1 = expAdd + _curInfo.Exp;
-        textExp.text = string.Format("{0}/{1}", exp1, max);
+        int newExp = expAdd + _curInfo.Exp;
+        textExp.text = string.Format("{0}/{1}", newExp, max);
         // The preview bar can pass 1 when the fed exp overshoots the level cap; Image.fillAmount
         // clamps it.
-        imgExpAdd.fillAmount = (float)exp1 / max;
+        imgExpAdd.fillAmount = (float)newExp / max;
     }
 
     void RefreshInfo(RuneStoneInfo info)
@@ -233,8 +233,8 @@ public class PanelRuneStone : UIPanel
         {
             return 1;
         }
-        var glhc = RuneConfig.GetItem(lhs.Id);
-        var grhc = RuneConfig.GetItem(rhs.Id);
+        var lhsCfg = RuneConfig.GetItem(lhs.Id);
+        var rhsCfg = RuneConfig.GetItem(rhs.Id);
         switch (_sort_type)
         {
             // Tag 0 sorts by level in the chosen direction, ties broken by precious descending
@@ -251,26 +251,26 @@ public class PanelRuneStone : UIPanel
                     }
                     else
                     {
-                        if (glhc.precious < grhc.precious)
+                        if (lhsCfg.precious < rhsCfg.precious)
                         {
                             return 1;
                         }
-                        if (glhc.precious > grhc.precious)
+                        if (lhsCfg.precious > rhsCfg.precious)
                         {
                             return -1;
                         }
-                        return glhc.id.CompareTo(grhc.id);
+                        return lhsCfg.id.CompareTo(rhsCfg.id);
                     }
                 }
             // Every other tag sorts by precious in the chosen direction, ties broken by level
             // descending then config id ascending.
             default:
                 {
-                    if (glhc.precious < grhc.precious)
+                    if (lhsCfg.precious < rhsCfg.precious)
                     {
                         return _sort_big ? 1 : -1;
                     }
-                    else if (glhc.precious > grhc.precious)
+                    else if (lhsCfg.precious > rhsCfg.precious)
                     {
                         return _sort_big ? -1 : 1;
                     }
@@ -284,7 +284,7 @@ public class PanelRuneStone : UIPanel
                         {
                             return -1;
                         }
-                        return glhc.id.CompareTo(grhc.id);
+                        return lhsCfg.id.CompareTo(rhsCfg.id);
                     }
                 }
         }

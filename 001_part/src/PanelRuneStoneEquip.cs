@@ -105,8 +105,8 @@ public class PanelRuneStoneEquip : UIPanel
     /// </summary>
     int Sort(RuneStoneInfo lhs, RuneStoneInfo rhs)
     {
-        var glhc = RuneConfig.GetItem(lhs.Id);
-        var grhc = RuneConfig.GetItem(rhs.Id);
+        var lhsCfg = RuneConfig.GetItem(lhs.Id);
+        var rhsCfg = RuneConfig.GetItem(rhs.Id);
         switch (_sort_type)
         {
             case 0:
@@ -121,24 +121,24 @@ public class PanelRuneStoneEquip : UIPanel
                     }
                     else
                     {
-                        if (glhc.precious < grhc.precious)
+                        if (lhsCfg.precious < rhsCfg.precious)
                         {
                             return 1;
                         }
-                        if (glhc.precious > grhc.precious)
+                        if (lhsCfg.precious > rhsCfg.precious)
                         {
                             return -1;
                         }
-                        return glhc.id.CompareTo(grhc.id);
+                        return lhsCfg.id.CompareTo(rhsCfg.id);
                     }
                 }
             default:
                 {
-                    if (glhc.precious < grhc.precious)
+                    if (lhsCfg.precious < rhsCfg.precious)
                     {
                         return _sort_big ? 1 : -1;
                     }
-                    else if (glhc.precious > grhc.precious)
+                    else if (lhsCfg.precious > rhsCfg.precious)
                     {
                         return _sort_big ? -1 : 1;
                     }
@@ -152,7 +152,7 @@ public class PanelRuneStoneEquip : UIPanel
                         {
                             return -1;
                         }
-                        return glhc.id.CompareTo(grhc.id);
+                        return lhsCfg.id.CompareTo(rhsCfg.id);
                     }
                 }
         }
