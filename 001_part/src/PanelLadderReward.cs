@@ -24,12 +24,12 @@ public class PanelLadderReward : UIPanel
         totalList.Refresh(PvpmonthConfig.Count, (index, go) => {
             var cfg = PvpmonthConfig.list[index];
             var exp = go.transform.Find("Text_Exp").GetComponent<Text>();
-            var gold = go.transform.Find("Text_Employee_Coin").GetComponent<Text>();
+            var employeeCoin = go.transform.Find("Text_Employee_Coin").GetComponent<Text>();
             var diamond = go.transform.Find("Text_Diamond").GetComponent<Text>();
 
             // Monthly reward order: exp at 0, employee coin at 1, diamond at 2.
             exp.text = cfg.reward[0].ToString();
-            gold.text = cfg.reward[1].ToString();
+            employeeCoin.text = cfg.reward[1].ToString();
             diamond.text = cfg.reward[2].ToString();
         });
 

@@ -14,8 +14,8 @@ public class PanelTipsAbility :PanelTipsBase
     public override void OnOpen(params object[] param)
     {
         base.OnOpen(param);
-        var ablityId = (int)param[1];
-        var cfg = AbilityConfig.GetItem(ablityId);
+        var abilityId = (int)param[1];
+        var cfg = AbilityConfig.GetItem(abilityId);
         // An unknown id closes the tooltip instead of showing empty text.
         if (cfg == null)
         {

@@ -10,7 +10,7 @@ using UnityEngine.UI;
 public class PanelTipsBase : UIPanel
 {
     private RectTransform _root;
-    private RectTransform _parent;
+    private RectTransform _anchor;
     
     protected override void Awake()
     {
@@ -24,7 +24,7 @@ public class PanelTipsBase : UIPanel
         // Without a RectTransform anchor the board is not moved.
         if(!(param[0] is RectTransform))
             return;
-        _parent = (RectTransform)param[0];
+        _anchor = (RectTransform)param[0];
     }
     
     /// <summary>
@@ -33,7 +33,7 @@ public class PanelTipsBase : UIPanel
     /// </summary>
     private void Start()
     {
-        if(_parent==null)
+        if(_anchor==null)
             return;
         // Fitters are rebuilt before Root because Root's size depends on its children.
         var fitters = GetComponentsInChildren<ContentSizeFitter>();
@@ -44,16 +44,16 @@ public class PanelTipsBase : UIPanel
         
         LayoutRebuilder.ForceRebuildLayoutImmediate(_root);
         var panelRoot = transform as RectTransform;
-        var parentWidth = _parent.rect.width/2;
+        var anchorWidth = _anchor.rect.width/2;
         var boardWidth = _root.rect.width/2;
         var boardHeight = _root.rect.height/2;
         // Moving the board's center by this amount puts its edge against the anchor's edge.
-        var offsetX = parentWidth+boardWidth;
+        var offsetX = anchorWidth+boardWidth;
         
         var panelWidth = panelRoot.rect.width/2;
         var panelHeight = panelRoot.rect.height/2;
 
-        var screenPos = Camera.main.WorldToScreenPoint(_parent.position);
+        var screenPos = Camera.main.WorldToScreenPoint(_anchor.position);
 
         RectTransformUtility.ScreenPointToLocalPointInRectangle(
             _root.parent as RectTransform,
