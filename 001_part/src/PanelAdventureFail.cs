@@ -27,6 +27,6 @@ public class PanelAdventureFail : UIPanel
 	{
 		// Adventure state is cleared before returning to the main state.
 		SingletonTemplate<ModelAdventure>.inst.OnAdventureFailed();
-		GameStateManager.inst.EnterState("Main");
+		GameStateManager.inst.EnterState(GameState.Main);
 	}
 }

@@ -65,7 +65,7 @@ public class PanelAdventureResume : Framework.UI.UIPanel
         // giving up shows the defeat panel.
         if(result)
         {
-            GameStateManager.inst.EnterState("Adventure");
+            GameStateManager.inst.EnterState(GameState.Adventure);
         }
         else
         {

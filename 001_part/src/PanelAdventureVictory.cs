@@ -34,6 +34,6 @@ public class PanelAdventureVictory : UIPanel
 	// 确认战斗胜利
 	private void OnBtnSureClick()
 	{
-		GameStateManager.inst.EnterState("Main");
+		GameStateManager.inst.EnterState(GameState.Main);
 	}
 }

@@ -61,7 +61,7 @@ public class PanelBattle : UIPanel
 
 	private void OnBtnWinClick()
 	{
-		GameStateManager.inst.EnterState("Adventure");
+		GameStateManager.inst.EnterState(GameState.Adventure);
 	}
 
 	private void OnBtnEndTurnClick()
@@ -473,7 +473,7 @@ public class PanelBattle : UIPanel
 		else if (result.Type == (int)GameConst.BattleType.Test)
 		{
 			ModelBattle.inst.BattleEnd();
-			GameStateManager.inst.EnterState("BattleTest");
+			GameStateManager.inst.EnterState(GameState.BattleTest);
 		}
 		else if (result.Type == (int) GameConst.BattleType.Dungeon)
 		{
@@ -483,7 +483,7 @@ public class PanelBattle : UIPanel
 			}
 			else
 			{
-				GameStateManager.inst.EnterState("Main", false, typeof(PanelDungeon));
+				GameStateManager.inst.EnterState(GameState.Main, false, typeof(PanelDungeon));
 			}
 			ModelBattle.inst.BattleEnd();
 		}

@@ -109,7 +109,7 @@ public class PanelBattleTest : UIPanel
 
     void OnBtnQuitClick()
     {
-        GameStateManager.inst.EnterState("Main");
+        GameStateManager.inst.EnterState(GameState.Main);
     }
 
     /// <summary>
