@@ -78,10 +78,10 @@ public class ModelLogin : ModelBase<ModelLogin>
     public void ReturnLogin()
     {
         NetworkManager.inst.Disconnect();
-        if (!GameStateManager.inst.IsInState("Login"))
+        if (!GameStateManager.inst.IsInState(GameState.Login))
         {
             GameManager.inst.DestroyModels();
-            GameStateManager.inst.EnterState("Login");
+            GameStateManager.inst.EnterState(GameState.Login);
         }
     }
 
@@ -102,8 +102,8 @@ public class ModelLogin : ModelBase<ModelLogin>
         Debug.Log("on reconnected");
         _reconnectCount = 0;
         // notify
-        var currenType = Assembly.GetExecutingAssembly().GetTypes();
-        foreach (var type in currenType)
+        var types = Assembly.GetExecutingAssembly().GetTypes();
+        foreach (var type in types)
         {
             if (type.BaseType == null || !type.BaseType.IsGenericType || type.BaseType.GetGenericTypeDefinition() != typeof(ModelBase<>))
             {
@@ -131,16 +131,16 @@ public class ModelLogin : ModelBase<ModelLogin>
         {
             // The address must split into exactly two parts, so an address with extra colons, such
             // as an IPv6 address, is rejected.
-            var tsp = server.TCPAddr.Split(':');
-            if (tsp.Length != 2)
+            var addrParts = server.TCPAddr.Split(':');
+            if (addrParts.Length != 2)
             {
                 Debug.LogErrorFormat("server address error {0}", server.TCPAddr);
                 return false;
             }
 
-            var ip = tsp[0];
+            var ip = addrParts[0];
             var port = 0;
-            if (!int.TryParse(tsp[1], out port))
+            if (!int.TryParse(addrParts[1], out port))
             {
                 Debug.LogErrorFormat("server address error {0}", server.TCPAddr);
                 return false;
