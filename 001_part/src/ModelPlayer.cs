@@ -411,9 +411,9 @@ public class ModelPlayer : ModelBase<ModelPlayer>
 		}
 		var msg = new C2SRuneStoneCompound();
 		msg.Guid = guid;
-		foreach(RuneStoneInfo _i in list)
+		foreach(RuneStoneInfo stone in list)
 		{
-			msg.Guids.Add(_i.Guid);
+			msg.Guids.Add(stone.Guid);
 		}
 		NetworkManager.inst.Send(msg);
 	}
@@ -454,24 +454,24 @@ public class ModelPlayer : ModelBase<ModelPlayer>
 #endregion RuneStone
 	
 	/// <summary>
-	/// isNew is set when the hero already exists, so onNewHero fires only when the hero id was not
+	/// isExist is set when the hero already exists, so onNewHero fires only when the hero id was not
 	/// in the list before. The hero is moved to the end of the list in both cases.
 	/// </summary>
 	void S2CUpdateHero(S2CUpdateHero msg)
 	{
-		bool isNew = false;
+		bool isExist = false;
 		for(int i=0;i<info.Heroes.Count;++i)
 		{
 			if(info.Heroes[i].Id == msg.Hero.Id)
 			{
-				isNew = true;
+				isExist = true;
 				info.Heroes.RemoveAt(i);
 				break;
 			}
 		}
 		info.Heroes.Add(msg.Hero);
 		onHeroUpdate?.Invoke(msg.Hero.Id);
-		if(!isNew)
+		if(!isExist)
 		{
 			onNewHero?.Invoke(msg.Hero.Id);
 		}
@@ -530,7 +530,7 @@ public class ModelPlayer : ModelBase<ModelPlayer>
 	/// </summary>
 	void S2CUpdatePlayerCoin(S2CUpdatePlayerCoin msg)
 	{
-		if(GameStateManager.inst.currentState == "Main")
+		if(GameStateManager.inst.currentState == GameState.Main)
 		{
 			if(msg.Diamond > info.Diamond)
 			{
