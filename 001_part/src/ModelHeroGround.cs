@@ -21,11 +21,11 @@ public class ModelHeroGround : ModelBase<ModelHeroGround>
     /// </summary>
     public int GetGroundCount()
     {
-        var config = ValueConfig.GetItem(10024);
-        var config2 = ValueConfig.GetItem(10023);
+        var baseConfig = ValueConfig.GetItem(10024);
+        var stepConfig = ValueConfig.GetItem(10023);
         // For example, with base 5, step 2 and three expansions, the result is 5 + 2 * 3 = 11
         // slots.
-        return config.value + config2.value * info.ExpandTimes;
+        return baseConfig.value + stepConfig.value * info.ExpandTimes;
     }
 
     public void C2SExpandHeroGround()

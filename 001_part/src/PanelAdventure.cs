@@ -114,7 +114,7 @@ public class PanelAdventure : UIPanel
             }
 
             var back = child.GetComponent<Image>();
-            var imgLevel = child.transform.Find("Image_Lock").gameObject;
+            var imgLock = child.transform.Find("Image_Lock").gameObject;
             var bossList  = back.transform.Find("BossList").GetComponent<UIList>();
             var challengeList = back.transform.Find("ChallengeList").GetComponent<UIList>();
             var textName = back.transform.Find("Text_Name").GetComponent<Text>();
@@ -163,7 +163,7 @@ public class PanelAdventure : UIPanel
                         img.sprite = ResourceManager.inst.LoadAsset<Sprite>("UI/Sprites/AdventureGo/extrastar1.png");
                     }
                 });
-                imgLevel.SetActive(false);
+                imgLock.SetActive(false);
                 textName.text = cfg.name;
                 textName.gameObject.SetActive(true);
                 // The last unlocked slot on the page ends up selected by default; if none is
@@ -175,7 +175,7 @@ public class PanelAdventure : UIPanel
                 bossList.Refresh(0);
                 challengeList.Refresh(0);
                 textName.gameObject.SetActive(false);
-                imgLevel.SetActive(true);
+                imgLock.SetActive(true);
             }
         });
         uiListLevel.SelectIndex(selectIndex);

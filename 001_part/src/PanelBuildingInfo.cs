@@ -139,8 +139,8 @@ public class PanelBuildingInfo : UIPanel
         }
         textDesc2.text = desc2;
 
-        HeroConfigItem item = HeroConfig.GetItem(cfg.hero1);
-        heroIcon1.sprite = ResourceManager.inst.LoadAsset<Sprite>(item.smallpicture);
+        HeroConfigItem heroCfg = HeroConfig.GetItem(cfg.hero1);
+        heroIcon1.sprite = ResourceManager.inst.LoadAsset<Sprite>(heroCfg.smallpicture);
 
         // A hero2 of 0 means the building has a single hero slot, so both the icon and the unlock
         // button are hidden.
@@ -151,8 +151,8 @@ public class PanelBuildingInfo : UIPanel
         }
         else if (ModelPlayer.inst.IsHeroUnlock(cfg.hero2))
         {
-            item = HeroConfig.GetItem(cfg.hero2);
-            heroIcon2.sprite = ResourceManager.inst.LoadAsset<Sprite>(item.smallpicture);
+            heroCfg = HeroConfig.GetItem(cfg.hero2);
+            heroIcon2.sprite = ResourceManager.inst.LoadAsset<Sprite>(heroCfg.smallpicture);
             heroIcon2.gameObject.SetActive(true);
             btnUnlockHero.gameObject.SetActive(false);
         }
