@@ -567,7 +567,7 @@ public class ModelPlayer : ModelBase<ModelPlayer>
 	public void AddBuildingListener(int id, Action<BuildingInfo> callback)
 	{
 		Action<BuildingInfo> oAction = null;
-		if(_buildingLisetnerDict.TryGetValue(id, out oAction))
+		if(_buildingListenerDict.TryGetValue(id, out oAction))
 		{
 			oAction += callback;
 		}
@@ -575,17 +575,17 @@ public class ModelPlayer : ModelBase<ModelPlayer>
 		{
 			oAction += callback;
 		}
-		_buildingLisetnerDict[id] = oAction;
+		_buildingListenerDict[id] = oAction;
 	}
 	
 	public void RemoveBuildingListener(int id, Action<BuildingInfo> callback)
 	{
 		Action<BuildingInfo> oAction = null;
-		if(_buildingLisetnerDict.TryGetValue(id, out oAction))
+		if(_buildingListenerDict.TryGetValue(id, out oAction))
 		{
 			oAction -= callback;
 		}
-		_buildingLisetnerDict[id] = oAction;
+		_buildingListenerDict[id] = oAction;
 	}
 	
 	/// <summary>
@@ -604,7 +604,7 @@ public class ModelPlayer : ModelBase<ModelPlayer>
 		}
 		info.Buildings.Add(msg.Building);
 		Action<BuildingInfo> oCallback = null;
-		if(_buildingLisetnerDict.TryGetValue(msg.Building.Id, out oCallback))
+		if(_buildingListenerDict.TryGetValue(msg.Building.Id, out oCallback))
 		{
 			if(oCallback != null)
 			{
@@ -870,5 +870,5 @@ public class ModelPlayer : ModelBase<ModelPlayer>
 		return 0;
 	}
 
-	Dictionary<int, Action<BuildingInfo>> _buildingLisetnerDict = new Dictionary<int, Action<BuildingInfo>>();
+	Dictionary<int, Action<BuildingInfo>> _buildingListenerDict = new Dictionary<int, Action<BuildingInfo>>();
 }

@@ -143,7 +143,7 @@ public class PanelBattleTest : UIPanel
             {
                 CardId = cardItem.cardId,
                 Count = cardItem.cardCount
-            }); ;
+            });
         }
         playerInfo.Hp = info.hp;
         playerInfo.Mp = info.mp;
