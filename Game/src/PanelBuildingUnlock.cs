@@ -30,8 +30,8 @@ public class PanelBuildingUnlock : UIPanel
     {
         base.Awake();
         btnUnlockGold.onClick.AddListener(OnBtnUnlockGold);
-        btnAdvance.onClick.AddListener(OnBtnAdvanceGold);
-        btnUnlockDiamond.onClick.AddListener(OnBtnUnlockDiamondGold);
+        btnAdvance.onClick.AddListener(OnBtnAdvance);
+        btnUnlockDiamond.onClick.AddListener(OnBtnUnlockDiamond);
         btnHeroIcon.onClick.AddListener(OnBtnHeroIconClick);
     }
 
@@ -158,7 +158,7 @@ public class PanelBuildingUnlock : UIPanel
         ModelPlayer.inst.C2SUnlockBuilding(this._id);
     }
 
-    private void OnBtnAdvanceGold()
+    private void OnBtnAdvance()
     {
         // The instant unlock checks xuezuanLiji against diamonds yet sends the same unlock request
         // as the other buttons.
@@ -170,7 +170,7 @@ public class PanelBuildingUnlock : UIPanel
         ModelPlayer.inst.C2SUnlockBuilding(this._id);
     }
 
-    private void OnBtnUnlockDiamondGold()
+    private void OnBtnUnlockDiamond()
     {
         // For diamond-only buildings opencost is compared with diamonds, not gold.
         if (BuildingConfig.GetItem(this._id).opencost > ModelPlayer.inst.info.Diamond)
